@@ -1,0 +1,300 @@
+using System;
+
+namespace NationalInstruments.SignalExpress.Plugins.Designer.Components
+{
+    using NationalInstruments.SignalExpress.Plugins;
+    using NationalInstruments.SignalExpress.Shared;
+    using NationalInstruments.UI;
+    using System;
+    using System.ComponentModel;
+    using System.ComponentModel.Design;
+    using System.Drawing;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// Slide whose value is pushed to every bound task parameter. Its range follows those
+    /// parameters until Minimum or Maximum is set directly.
+    /// </summary>
+    [TypeDescriptionProvider(typeof(mxwSlideTypeDescriptionProvider)), Designer(typeof(mxwSlideDesigner)), ToolboxBitmap(typeof(NationalInstruments.UI.WindowsForms.Slide))]
+    public class Slide : NationalInstruments.UI.WindowsForms.Slide, ImxwDesignerControl, IFilterProperties
+    {
+        private mxwProgrammaticParameterBindingCollection m_BoundParameters = new mxwProgrammaticParameterBindingCollection();
+        private mxwTask m_Task;
+        private ImxwDesignerManager m_Mgr;
+        /// <summary>
+        /// Once this is set, the parameters' limits no longer replace Minimum and Maximum. Nothing
+        /// in this class clears it again.
+        /// </summary>
+        private bool m_UserSetRange;
+
+        public Slide()
+        {
+            // Out-of-range values are coerced onto the increment grid rather than rejected.
+            this.OutOfRangeMode = NumericOutOfRangeMode.CoerceUsingIncrement;
+        }
+
+        /// <summary>
+        /// Every designer component change reapplies the range, so edits to the bound parameters
+        /// reach Minimum and Maximum.
+        /// </summary>
+        public void ComponentChanged(object sender, ComponentChangedEventArgs args)
+        {
+            this.UpdateRange(base.Range.Minimum, base.Range.Maximum);
+        }
+
+        public bool GetHelpPath(out string path)
+        {
+            path = "OI_";
+            return true;
+        }
+
+        public void FilterProperties(PropertyDescriptorCollection props)
+        {
+        }
+
+        /// <summary>
+        /// Binds each parameter to the task and sends it the current value, then derives the range.
+        /// The value goes out before the parameters' range is applied.
+        /// </summary>
+        public void Init(mxwTask task, ImxwDesignerManager mgr)
+        {
+            this.m_Task = task;
+            this.m_Mgr = mgr;
+            foreach (mxwProgrammaticParameterBinding binding in this.m_BoundParameters)
+            {
+                binding.Init(task, this);
+                binding.ValueChange(this.Value);
+            }
+            this.UpdateRange(this.Range.Minimum, this.Range.Maximum);
+        }
+
+        public void mxwFinalize()
+        {
+        }
+
+        protected override void OnAfterChangeValue(AfterChangeNumericValueEventArgs e)
+        {
+            base.OnAfterChangeValue(e);
+            foreach (mxwProgrammaticParameterBinding binding in this.m_BoundParameters)
+            {
+                binding.ValueChange(this.Value);
+            }
+        }
+
+        /// <summary>
+        /// A press opens a value-change span on each binding and the release closes it, so values
+        /// sent while dragging fall between BeginValueChange and EndValueChange.
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            foreach (mxwProgrammaticParameterBinding binding in this.m_BoundParameters)
+            {
+                binding.BeginValueChange();
+            }
+        }
+
+        /// <summary>
+        /// Every binding gets EndValueChange, whether or not the value moved during the press.
+        /// </summary>
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            foreach (mxwProgrammaticParameterBinding binding in this.m_BoundParameters)
+            {
+                binding.EndValueChange();
+            }
+        }
+
+        /// <summary>
+        /// When the range is not user-set and the bound parameters report a min and max, those
+        /// replace the arguments. Either way, each end is coerced by the collection before the
+        /// Range is built.
+        /// </summary>
+        private void UpdateRange(double min, double max)
+        {
+            double num;
+            double num2;
+            if (!this.m_UserSetRange && this.BoundParameters.GetMinMax(out num, out num2))
+            {
+                min = num;
+                max = num2;
+            }
+            base.Range = new Range(this.BoundParameters.CoerceMin(min), this.BoundParameters.CoerceMax(max));
+        }
+
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content), Category("ParameterBinding")]
+        public mxwProgrammaticParameterBindingCollection BoundParameters
+        {
+            get
+            {
+                return this.m_BoundParameters;
+            }
+            set
+            {
+                this.m_BoundParameters = value;
+            }
+        }
+
+        public Guid DataType
+        {
+            get
+            {
+                return Helpers.g_LVDoubleType;
+            }
+        }
+
+        /// <summary>
+        /// Setting either end marks the range as user-set, so later component changes keep these
+        /// limits, after coercion, instead of the parameters' own.
+        /// </summary>
+        [Category("Range")]
+        public double Maximum
+        {
+            get
+            {
+                return this.Range.Maximum;
+            }
+            set
+            {
+                this.m_UserSetRange = true;
+                this.UpdateRange(this.Range.Minimum, value);
+            }
+        }
+
+        [Category("Range")]
+        public double Minimum
+        {
+            get
+            {
+                return this.Range.Minimum;
+            }
+            set
+            {
+                this.m_UserSetRange = true;
+                this.UpdateRange(value, this.Range.Maximum);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Designer that gives Slide a smart-tag list with a single action list, built in
+    /// InitializeDesignerActionList.
+    /// </summary>
+    public class mxwSlideDesigner : BaseControlDesigner
+    {
+        private DesignerActionList[] m_ActionList;
+
+        protected override void InitializeDesignerActionList()
+        {
+            Slide slide = base.Control as Slide;
+            MessageSink.Sink.DebugAssert(slide != null, this, "no Slide.");
+            mxwSlideDesignerActionList<Slide, mxwSlideDesigner> item = new mxwSlideDesignerActionList<Slide, mxwSlideDesigner>(slide, this);
+            this.m_ActionList = new DesignerActionList[] { item };
+        }
+
+        protected override DesignerActionList[] GetDesignerActionList()
+        {
+            // The list is null until InitializeDesignerActionList has run.
+            MessageSink.Sink.DebugAssert(this.m_ActionList != null, this, "no actionlist.");
+            return this.m_ActionList;
+        }
+    }
+
+    public class mxwSlideTypeDescriptionProvider : LocalizedTypeDescriptionProvider
+    {
+        public mxwSlideTypeDescriptionProvider() : base(typeof(Slide))
+        {
+            base.VisibleAttributes.Add("PointerColor");
+            base.VisibleAttributes.Add("FillMode");
+            base.VisibleAttributes.Add("Value");
+            base.VisibleAttributes.Add("FillStyle");
+            base.VisibleAttributes.Add("ForeColor");
+            base.VisibleAttributes.Add("BackColor");
+            base.VisibleAttributes.Add("FillBaseValue");
+            base.VisibleAttributes.Add("SlideStyle");
+            base.VisibleAttributes.Add("FillBackColor");
+            base.VisibleAttributes.Add("FillColor");
+            base.VisibleAttributes.Add("Border");
+            base.VisibleAttributes.Add("CoercionMode");
+            base.VisibleAttributes.Add("CoercionInterval");
+            base.VisibleAttributes.Add("InteractionMode");
+            base.VisibleAttributes.Add("BoundParameters");
+            base.VisibleAttributes.Add("ScaleBaseLineColor");
+            base.VisibleAttributes.Add("ScaleType");
+            base.VisibleAttributes.Add("ScalePosition");
+            base.VisibleAttributes.Add("InvertedScale");
+            base.VisibleAttributes.Add("ScaleBaseLineVisible");
+            base.VisibleAttributes.Add("ScaleVisible");
+            base.VisibleAttributes.Add("ScaleArc");
+            base.VisibleAttributes.Add("Minimum");
+            base.VisibleAttributes.Add("Maximum");
+        }
+    }
+
+    /// <summary>
+    /// Smart-tag panel for Value, Minimum, Maximum and a verb that opens the bound-parameter
+    /// editor. Values are read and written by property name onto the target control.
+    /// </summary>
+    internal class mxwSlideDesignerActionList<TControl, TService> : DesignerActionListBase<TControl> where TControl : class, IComponent
+    {
+        protected const string MemberNameBoundParameters = "BoundParameters";
+        protected const string MemberNameValue = "Value";
+        protected const string MemberNameMinimum = "Minimum";
+        protected const string MemberNameMaximum = "Maximum";
+
+        public mxwSlideDesignerActionList(TControl target, TService designerService) : base(target)
+        {
+        }
+
+        protected override void AddActionItems()
+        {
+            base.AddPropertyItem("Value", Properties.Resources.PROP_Value, CategoryDefault, Properties.Resources.DESC_Value);
+            base.AddPropertyItem("Minimum", Properties.Resources.PROP_Minimum, CategoryDefault, Properties.Resources.DESC_Minimum);
+            base.AddPropertyItem("Maximum", Properties.Resources.PROP_Maximum, CategoryDefault, Properties.Resources.DESC_Maximum);
+            base.AddMethodItem("EditBoundParameters", Properties.Resources.VERB_BoundParameters, CategoryDefault, base.GetPropertyDescription("BoundParameters"), false);
+        }
+
+        public void EditBoundParameters()
+        {
+            base.Items.Clear();
+            DesignUtility.LaunchEditor(base.Target, "BoundParameters");
+        }
+
+        public double Maximum
+        {
+            get
+            {
+                return base.GetPropertyValue<double>("Maximum");
+            }
+            set
+            {
+                base.SetPropertyValue("Maximum", value);
+            }
+        }
+
+        public double Minimum
+        {
+            get
+            {
+                return base.GetPropertyValue<double>("Minimum");
+            }
+            set
+            {
+                base.SetPropertyValue("Minimum", value);
+            }
+        }
+
+        public double Value
+        {
+            get
+            {
+                return base.GetPropertyValue<double>("Value");
+            }
+            set
+            {
+                base.SetPropertyValue("Value", value);
+            }
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Windows.Forms;
+
+namespace mxwDotNetCS.Helpers
+{
+    /// <summary>
+    /// Wraps a raw window handle so it can be passed wherever Windows Forms expects an IWin32Window
+    /// owner.
+    /// </summary>
+    public class ParentWndHelper : IWin32Window 
+    {
+        public IntPtr Handle
+        {
+	        get { return m_Handle;}
+	        set { m_Handle = value;}
+        }
+
+        private IntPtr m_Handle;
+    }
+}
