@@ -2,9 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using mxwDotNetCS.Helpers;
+using NationalInstruments.SignalExpress.Shared;
 
-namespace mxwDotNetCS
+namespace NationalInstruments.SignalExpress.Plugins
 {
     public class ErrorView : UserControl
     {
@@ -35,17 +35,17 @@ namespace mxwDotNetCS
         private ImageList m_ImageList;
         private DropDownButton m_ShowError;
         private Button m_Close;
-        private mxwDotNetCS.Helpers.WebTextBrowser m_TextBrowser;
+        private WebTextBrowser m_TextBrowser;
 
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ErrorView));
             this.m_ToolStripContainer = new System.Windows.Forms.ToolStripContainer();
-            this.m_ShowError = new mxwDotNetCS.Helpers.DropDownButton();
+            this.m_ShowError = new DropDownButton();
             this.m_Close = new System.Windows.Forms.Button();
-            this.m_TreeView = new mxwDotNetCS.ErrorViewTreeView();
-            this.m_TextBrowser = new mxwDotNetCS.Helpers.WebTextBrowser();
+            this.m_TreeView = new ErrorViewTreeView();
+            this.m_TextBrowser = new WebTextBrowser();
             this.m_ToolStrip = new System.Windows.Forms.ToolStrip();
             this.m_Errors = new System.Windows.Forms.ToolStripButton();
             this.m_Warnings = new System.Windows.Forms.ToolStripButton();
@@ -95,7 +95,7 @@ namespace mxwDotNetCS
             this.m_ShowError.Name = "m_ShowError";
             this.m_ShowError.Size = new System.Drawing.Size(79, 23);
             this.m_ShowError.TabIndex = 5;
-            this.m_ShowError.Text = global::mxwDotNetCS.Properties.Resources.IDS_SHOW_ERROR;
+            this.m_ShowError.Text = global::NationalInstruments.SignalExpress.Plugins.Properties.Resources.IDS_SHOW_ERROR;
             this.m_ShowError.UseVisualStyleBackColor = true;
             this.m_ShowError.Click += new System.EventHandler(this.m_ShowError_Click);
             // 
@@ -107,7 +107,7 @@ namespace mxwDotNetCS
             this.m_Close.Name = "m_Close";
             this.m_Close.Size = new System.Drawing.Size(75, 23);
             this.m_Close.TabIndex = 5;
-            this.m_Close.Text = global::mxwDotNetCS.Properties.Resources.IDS_CLOSE;
+            this.m_Close.Text = global::NationalInstruments.SignalExpress.Plugins.Properties.Resources.IDS_CLOSE;
             this.m_Close.UseVisualStyleBackColor = true;
             // 
             // m_TreeView
@@ -159,7 +159,7 @@ namespace mxwDotNetCS
             this.m_Errors.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.m_Errors.Name = "m_Errors";
             this.m_Errors.Size = new System.Drawing.Size(40, 22);
-            this.m_Errors.Text = global::mxwDotNetCS.Properties.Resources.IDS_ERRORS;
+            this.m_Errors.Text = global::NationalInstruments.SignalExpress.Plugins.Properties.Resources.IDS_ERRORS;
             this.m_Errors.Click += new System.EventHandler(this.ErrorTypeClick);
             // 
             // m_Warnings
@@ -168,7 +168,7 @@ namespace mxwDotNetCS
             this.m_Warnings.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.m_Warnings.Name = "m_Warnings";
             this.m_Warnings.Size = new System.Drawing.Size(56, 22);
-            this.m_Warnings.Text = global::mxwDotNetCS.Properties.Resources.IDS_WARNINGS;
+            this.m_Warnings.Text = global::NationalInstruments.SignalExpress.Plugins.Properties.Resources.IDS_WARNINGS;
             this.m_Warnings.Click += new System.EventHandler(this.ErrorTypeClick);
             // 
             // m_Information
@@ -177,7 +177,7 @@ namespace mxwDotNetCS
             this.m_Information.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.m_Information.Name = "m_Information";
             this.m_Information.Size = new System.Drawing.Size(58, 22);
-            this.m_Information.Text = global::mxwDotNetCS.Properties.Resources.IDS_MESSAGES;
+            this.m_Information.Text = global::NationalInstruments.SignalExpress.Plugins.Properties.Resources.IDS_MESSAGES;
             this.m_Information.Click += new System.EventHandler(this.ErrorTypeClick);
             // 
             // m_ImageList

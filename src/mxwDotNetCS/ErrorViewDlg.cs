@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using mxwDotNetCS.Helpers;
+using NationalInstruments.SignalExpress.Shared;
 
-namespace mxwDotNetCS
+namespace NationalInstruments.SignalExpress.Plugins
 {
     /// <summary>
     /// Tool window that lists error, warning and info events. When the user closes it, it is hidden
@@ -35,12 +35,12 @@ namespace mxwDotNetCS
         /// </summary>
         private void m_Demo1_Click(object sender, EventArgs e)
         {
-            this.m_ErrorView.GoToItemSource += new mxwDotNetCS.EventItem.GoToEventSourceHandler(m_ErrorView_GoToItemSource);
+            this.m_ErrorView.GoToItemSource += new EventItem.GoToEventSourceHandler(m_ErrorView_GoToItemSource);
             List<EventItem> events = new List<EventItem>();
-            events.Add(new EventItem(1, 17, EventType.mxwEventWarning, "Today 1:30", "DAQ", "Crazy Warning", "This is a long details string.\nIt goes on several line", mxwDotNetCS.MsgType.mxwMsgTypeTextString));
-            events.Add(new EventItem(2, 55, EventType.mxwEventInfo, "Today 2:30", "DAQmx", "Important Info!", "Error!!\n\nThis is a long details string.\nIt goes on several line", mxwDotNetCS.MsgType.mxwMsgTypeTextString));
-            events.Add(new EventItem(5, 0, EventType.mxwEventInfo, "11/14/2006 10:53:29", "DAQmx", "More info", "<html><head><title>Untitled Document</title></head><body><p>[1/22/04]<BR>Renovated site with a focus on increasing the level of 'me-ness.' This includes the addition of a lists page, for all things required in life, and a philosophy page, for organizing the voices in my head, and relegating my failed 'Make me rich' project to the historical archives. I also managed to dredge up the first web page I created in high school to give all this a historical background. If you think my site is terrible, you can now see how bad it used to be. </p><p>[9/5/03] <br>", mxwDotNetCS.MsgType.mxwMsgTypeHTMLString));
-            events.Add(new EventItem(6, 0, EventType.mxwEventError, "11/14/2006 10:53:29", "DAQmx", "SuperBad Error", "<P>Error batman!</P><P>ERROR!</P>", mxwDotNetCS.MsgType.mxwMsgTypeHTMLString));
+            events.Add(new EventItem(1, 17, EventType.mxwEventWarning, "Today 1:30", "DAQ", "Crazy Warning", "This is a long details string.\nIt goes on several line", MsgType.mxwMsgTypeTextString));
+            events.Add(new EventItem(2, 55, EventType.mxwEventInfo, "Today 2:30", "DAQmx", "Important Info!", "Error!!\n\nThis is a long details string.\nIt goes on several line", MsgType.mxwMsgTypeTextString));
+            events.Add(new EventItem(5, 0, EventType.mxwEventInfo, "11/14/2006 10:53:29", "DAQmx", "More info", "<html><head><title>Untitled Document</title></head><body><p>[1/22/04]<BR>Renovated site with a focus on increasing the level of 'me-ness.' This includes the addition of a lists page, for all things required in life, and a philosophy page, for organizing the voices in my head, and relegating my failed 'Make me rich' project to the historical archives. I also managed to dredge up the first web page I created in high school to give all this a historical background. If you think my site is terrible, you can now see how bad it used to be. </p><p>[9/5/03] <br>", MsgType.mxwMsgTypeHTMLString));
+            events.Add(new EventItem(6, 0, EventType.mxwEventError, "11/14/2006 10:53:29", "DAQmx", "SuperBad Error", "<P>Error batman!</P><P>ERROR!</P>", MsgType.mxwMsgTypeHTMLString));
 
             mxwItem i = new mxwItem();
             i.Name = "Create Signal";

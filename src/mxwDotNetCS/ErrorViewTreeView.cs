@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace mxwDotNetCS
+namespace NationalInstruments.SignalExpress.Plugins
 {
     internal class ErrorViewTreeView : TreeView
     {

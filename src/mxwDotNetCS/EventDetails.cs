@@ -1,9 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using mxwDotNetCS.Helpers;
+using NationalInstruments.SignalExpress.Shared;
 
-namespace mxwDotNetCS
+namespace NationalInstruments.SignalExpress.Plugins
 {
     /// <summary>
     /// Tool window showing a single event's details. It hides itself rather than closing, so the
@@ -59,7 +59,7 @@ namespace mxwDotNetCS
             this.Name = "EventDetails";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.Text = mxwDotNetCS.Properties.Resources.IDS_EVENT_PROPERTIES;
+            this.Text = Properties.Resources.IDS_EVENT_PROPERTIES;
 
             this.FormClosing += new FormClosingEventHandler(EventDetails_FormClosing);
             this.ResumeLayout(false);
@@ -71,7 +71,7 @@ namespace mxwDotNetCS
 
             InitializeComponent();
             // Overrides the title set inside InitializeComponent.
-            this.Text = mxwDotNetCS.Properties.Resources.IDS_EVENT_DLG_TITLE;
+            this.Text = Properties.Resources.IDS_EVENT_DLG_TITLE;
         }
 
         #endregion

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 
-using mxwDotNetCS.Helpers;
+using NationalInstruments.SignalExpress.Shared;
 
-namespace mxwDotNetCS
+namespace NationalInstruments.SignalExpress.Plugins
 {
     /// <summary>
     /// One event-log entry with display, clipboard and ordering helpers.
@@ -123,21 +123,21 @@ namespace mxwDotNetCS
 
         public override string ToString()
         {
-            String theStr = mxwDotNetCS.Properties.Resources.IDS_EVENT_TITLE + ": " + this.Tag + "\r\n";
-            theStr += mxwDotNetCS.Properties.Resources.IDS_EVENT_TYPE + ": " + this.EventTypeAsString() + "\r\n";
-            theStr += mxwDotNetCS.Properties.Resources.IDS_EVENT_TIME + ": " + this.Timestamp + "\r\n";
-            theStr += mxwDotNetCS.Properties.Resources.IDS_EVENT_SOURCE + ": " + this.SourceItem.Name + "\r\n";
-            theStr += mxwDotNetCS.Properties.Resources.IDS_EVENT_DETAILS + ": " + this.Details;
+            String theStr = Properties.Resources.IDS_EVENT_TITLE + ": " + this.Tag + "\r\n";
+            theStr += Properties.Resources.IDS_EVENT_TYPE + ": " + this.EventTypeAsString() + "\r\n";
+            theStr += Properties.Resources.IDS_EVENT_TIME + ": " + this.Timestamp + "\r\n";
+            theStr += Properties.Resources.IDS_EVENT_SOURCE + ": " + this.SourceItem.Name + "\r\n";
+            theStr += Properties.Resources.IDS_EVENT_DETAILS + ": " + this.Details;
             return theStr;
         }
 
         public static String GetTabbedClipboardHeader()
         {
-            String theStr = mxwDotNetCS.Properties.Resources.IDS_EVENT_TITLE + "\t";
-            theStr += mxwDotNetCS.Properties.Resources.IDS_EVENT_TYPE + "\t";
-            theStr += mxwDotNetCS.Properties.Resources.IDS_EVENT_TIME + "\t";
-            theStr += mxwDotNetCS.Properties.Resources.IDS_EVENT_SOURCE + "\t";
-            theStr += mxwDotNetCS.Properties.Resources.IDS_EVENT_DETAILS + "\t\r\n";
+            String theStr = Properties.Resources.IDS_EVENT_TITLE + "\t";
+            theStr += Properties.Resources.IDS_EVENT_TYPE + "\t";
+            theStr += Properties.Resources.IDS_EVENT_TIME + "\t";
+            theStr += Properties.Resources.IDS_EVENT_SOURCE + "\t";
+            theStr += Properties.Resources.IDS_EVENT_DETAILS + "\t\r\n";
             return theStr;
         }
 
@@ -162,7 +162,7 @@ namespace mxwDotNetCS
                 }
                 else
                 {
-                    theStr += mxwDotNetCS.Properties.Resources.IDS_CANNOT_COPY_HTML;
+                    theStr += Properties.Resources.IDS_CANNOT_COPY_HTML;
                 }
                 theStr += "\t\r\n";
             }
@@ -184,22 +184,22 @@ namespace mxwDotNetCS
             switch (Type)
             {
                 case EventType.mxwEventInfo:
-                    theType = mxwDotNetCS.Properties.Resources.IDS_EVENT_TYPE_INFO;
+                    theType = Properties.Resources.IDS_EVENT_TYPE_INFO;
                     break;
                 case EventType.mxwEventDataLoss:
-                    theType = mxwDotNetCS.Properties.Resources.IDS_EVENT_TYPE_DATALOSS;
+                    theType = Properties.Resources.IDS_EVENT_TYPE_DATALOSS;
                     break;
                 case EventType.mxwEventWarning:
-                    theType = mxwDotNetCS.Properties.Resources.IDS_WARNING;
+                    theType = Properties.Resources.IDS_WARNING;
                     break;
                 case EventType.mxwEventAlarm:
-                    theType = mxwDotNetCS.Properties.Resources.IDS_EVENT_TYPE_ALARM;
+                    theType = Properties.Resources.IDS_EVENT_TYPE_ALARM;
                     break;
                 case EventType.mxwEventError:
-                    theType = mxwDotNetCS.Properties.Resources.IDS_ERROR;
+                    theType = Properties.Resources.IDS_ERROR;
                     break;
                 case EventType.mxwEventAlarmOff:
-                    theType = mxwDotNetCS.Properties.Resources.IDS_EVENT_TYPE_ALARM_OFF;
+                    theType = Properties.Resources.IDS_EVENT_TYPE_ALARM_OFF;
                     break;
                 // Unlisted types give an empty string, never null, so the text builders can
                 // concatenate without checking.

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 #pragma warning disable 1591
 
-namespace mxwDotNetCS
+namespace NationalInstruments.SignalExpress.Plugins
 {
 	/// <summary>
 	/// This class provides a tree node that is able to hide itself.

@@ -1,4 +1,4 @@
-namespace mxwDotNetCS
+namespace NationalInstruments.SignalExpress.Plugins
 {
     /// <summary>
     /// Empty marker types that mirror a class hierarchy; only their inheritance is defined here.

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-namespace mxwDotNetCS
+namespace NationalInstruments.SignalExpress.Plugins
 {
     /// <summary>
     /// Offers a closed drop-down of string choices taken from PropertySpec.StringVals. Because the

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 
-namespace mxwDotNetCS
+namespace NationalInstruments.SignalExpress.Plugins
 {
     /// <summary>
     /// Shows booleans as localized true and false strings in the property grid.

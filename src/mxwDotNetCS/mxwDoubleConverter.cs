@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 
 
-namespace mxwDotNetCS
+namespace NationalInstruments.SignalExpress.Plugins
 {
     public class mxwDoubleConverter : DoubleConverter
     {

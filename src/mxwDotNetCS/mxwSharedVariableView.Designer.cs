@@ -1,4 +1,4 @@
-namespace mxwDotNetCS
+namespace NationalInstruments.SignalExpress.Plugins
 {
     partial class mxwSharedVariableView
     {
@@ -110,7 +110,7 @@ namespace mxwDotNetCS
             // 
             // m_PictureBox
             // 
-            this.m_PictureBox.Image = global::mxwDotNetCS.Properties.Resources.LV_shared_variable_icon;
+            this.m_PictureBox.Image = global::NationalInstruments.SignalExpress.Plugins.Properties.Resources.LV_shared_variable_icon;
             this.m_PictureBox.InitialImage = ((System.Drawing.Image)(resources.GetObject("m_PictureBox.InitialImage")));
             this.m_PictureBox.Location = new System.Drawing.Point(13, 3);
             this.m_PictureBox.Name = "m_PictureBox";

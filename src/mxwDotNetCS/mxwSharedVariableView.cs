@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace mxwDotNetCS
+namespace NationalInstruments.SignalExpress.Plugins
 {
     public partial class mxwSharedVariableView : UserControl
     {
@@ -11,7 +11,7 @@ namespace mxwDotNetCS
         {
             // Initialize .Net Compact Suite Project Helper Dlls
             // Due to manifest generation bug, all Dlls must be read into memory directly
-            mxwDotNetCS.Helpers.DotNetCSHelpers.Initialize();
+            DotNetCSHelpers.Initialize();
 
             // Designer setup must run before any control below is touched; the period field starts
             // at "0" so RefreshRate never parses an empty box on first read.
@@ -209,7 +209,7 @@ namespace mxwDotNetCS
             }
             catch (NationalInstruments.NetworkVariable.NetworkVariableException)
             {
-                mxwDotNetCS.Helpers.MessageSink.Sink.SendDebugFail(this, new Exception("Exception occurred while browsing for network variables."));
+                MessageSink.Sink.DebugFail(this, new Exception("Exception occurred while browsing for network variables."));
             }
         }
 

@@ -2,9 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Globalization;
-using mxwDotNetCS.Properties;
+using NationalInstruments.SignalExpress.Plugins.Properties;
 
-namespace mxwDotNetCS
+namespace NationalInstruments.SignalExpress.Plugins
 {
     public class mxwUInt32Converter : UInt32Converter
     {

@@ -3,7 +3,7 @@ using System.Threading;
 using System;
 using System.Collections.Generic;
 
-namespace mxwDotNetCS.Helpers
+namespace NationalInstruments.SignalExpress.Shared
 {
 
     public delegate void BatchPropertySpecEventHandler( object sender, List<PropertySpecEventArgs> batch );
@@ -45,6 +45,35 @@ namespace mxwDotNetCS.Helpers
         }
 
         private static Hashtable s_Observers = new Hashtable();
+
+        /// <summary>
+        /// An observer of its own, not kept in the per-tool table.
+        /// </summary>
+        public DotNetObserver() : this( 0 )
+        {
+        }
+
+        /// <summary>
+        /// Raised when the property dialog of a view changes a setting.
+        /// </summary>
+        public event System.EventHandler ValueChanged;
+
+        /// <summary>
+        /// Raised with the object as sender when a plug-in creates an object the host may watch.
+        /// </summary>
+        public event System.EventHandler ObjectCreated;
+
+        public void SendChangesEventForPropertyDialog()
+        {
+            if( ValueChanged != null )
+                ValueChanged( this, System.EventArgs.Empty );
+        }
+
+        public void SendObjectCreated( object created )
+        {
+            if( ObjectCreated != null )
+                ObjectCreated( created, System.EventArgs.Empty );
+        }
 
         private DotNetObserver( long toolPtr )
         {

@@ -1,6 +1,6 @@
 using System;
 
-namespace mxwDotNetCS.Helpers
+namespace NationalInstruments.SignalExpress.Shared
 {
     /// <summary>
     /// Carries an exception to event handlers; the property is settable, so a handler can swap it.

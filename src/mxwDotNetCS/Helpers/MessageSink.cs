@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace mxwDotNetCS.Helpers
+namespace NationalInstruments.SignalExpress.Shared
 {
     /// <summary>
     /// Hidden control used as the process-wide sink. Its handle lets other threads marshal calls
@@ -59,6 +59,25 @@ namespace mxwDotNetCS.Helpers
             // With no subscriber, the failure is dropped.
             if (mxwDebugFail != null)
                 mxwDebugFail(sender, new ExceptionEventArgs(e));
+        }
+
+        public void DebugFail(object sender, Exception e)
+        {
+            SendDebugFail(sender, e);
+        }
+
+        /// <summary>
+        /// The message is carried to the handlers as an exception of its own.
+        /// </summary>
+        public void DebugFail(object sender, string message)
+        {
+            SendDebugFail(sender, new Exception(message));
+        }
+
+        public void DebugAssert(bool condition, object sender, string message)
+        {
+            if (!condition)
+                DebugFail(sender, message);
         }
 
         #region Windows Form Designer generated code

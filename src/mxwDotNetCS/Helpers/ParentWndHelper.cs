@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace mxwDotNetCS.Helpers
+namespace NationalInstruments.SignalExpress.Plugins
 {
     /// <summary>
     /// Wraps a raw window handle so it can be passed wherever Windows Forms expects an IWin32Window

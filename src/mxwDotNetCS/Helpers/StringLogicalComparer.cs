@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 
-namespace mxwDotNetCS.Helpers
+namespace NationalInstruments.SignalExpress.Shared
 {
     /// <summary>
     /// A Comparer that orders strings containing numbers by the number's numeric

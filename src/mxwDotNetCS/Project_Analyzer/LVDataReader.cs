@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Xml;
 using System.IO;
 
-namespace mxwDotNetCS.Project_Analyzer
+namespace NationalInstruments.SignalExpress.Plugins.ProjectAnalyzer
 {
     /// <summary>
     /// Flattens an XML fragment into the dictionary, keying each value by the slash path of its

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using NationalInstruments.Common;
 using NationalInstruments.SignalExpress.Plugins.Properties;
 using NationalInstruments.SignalExpress.Shared;
 

@@ -5,7 +5,6 @@ using NationalInstruments.SignalExpress.Shared;
 using System.Runtime.Serialization;
 using System.Drawing;
 using System.ComponentModel;
-using NationalInstruments.Common;
 
 namespace NationalInstruments.SignalExpress.Plugins
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Drawing = System.Drawing;
 using NationalInstruments.SignalExpress.Shared;
-using NationalInstruments.Common;
 
 namespace NationalInstruments.SignalExpress.Plugins
 {

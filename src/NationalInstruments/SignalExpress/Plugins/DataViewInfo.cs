@@ -5,7 +5,6 @@ using System.ComponentModel.Design;
 using System.Runtime.Serialization;
 using System.Resources;
 using System.Drawing.Design;
-using NationalInstruments.Common;
 using NationalInstruments.SignalExpress.Shared;
 using NationalInstruments.NetworkVariable;
 using System.Windows.Forms;

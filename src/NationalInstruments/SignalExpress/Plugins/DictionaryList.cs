@@ -250,6 +250,41 @@ namespace NationalInstruments.SignalExpress.Plugins
       MessageSink mySink = MessageSink.Sink;
     }
 
+    /// <summary>
+    /// Resources and UI text follow the thread's current culture, so number formats and language
+    /// agree.
+    /// </summary>
+    public static void Initialize()
+    {
+      Properties.Resources.Culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+      System.Threading.Thread.CurrentThread.CurrentUICulture = System.Threading.Thread.CurrentThread.CurrentCulture;
+
+      // Reading Sink only makes sure the message sink exists before it is first used.
+      MessageSink mySink = MessageSink.Sink;
+    }
+
+    /// <summary>
+    /// Icons are keyed by the handle's text, so the same handle is added only once. A zero handle
+    /// returns -1 and nothing is added.
+    /// </summary>
+    public static int AddIcon(System.Windows.Forms.ImageList list, IntPtr h)
+    {
+      int imageIndex = -1;
+      if (h != IntPtr.Zero)
+      {
+        imageIndex = list.Images.IndexOfKey(h.ToString());
+        if (imageIndex < 0)
+        {
+          System.Drawing.Icon i = System.Drawing.Icon.FromHandle(h);
+          list.Images.Add(h.ToString(), i);
+        }
+        // Looks the key up again so the index of a newly added icon is returned as well.
+        imageIndex = list.Images.IndexOfKey(h.ToString());
+      }
+
+      return imageIndex;
+    }
+
     public static void Uninitialize()
     {
       SharedVarManager.Uninitialize();

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Resources;
 using System.Collections;
 using NationalInstruments.SignalExpress.Shared;
-using NationalInstruments.SignalExpress.Shared.Attributes;
 
 namespace NationalInstruments.SignalExpress.Plugins
 {

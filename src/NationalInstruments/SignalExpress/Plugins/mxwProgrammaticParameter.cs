@@ -1,5 +1,4 @@
 using System;
-using NationalInstruments.Common;
 using NationalInstruments.SignalExpress.Shared;
 
 namespace NationalInstruments.SignalExpress.Plugins

@@ -5,12 +5,11 @@ using System.Runtime.InteropServices;
 namespace Microsoft.Office.Interop.Excel
 {
     /// <summary>
-    /// COM type-equivalence stub for the Excel worksheet interface. The Guid must match Excel's
+    /// The Excel worksheet interface, with the members this program calls. The Guid must match Excel's
     /// interface ID, and each DispId must match its Excel member, or late-bound calls reach the
     /// wrong member.
     /// </summary>
     [System.Runtime.InteropServices.GuidAttribute("000208D8-0000-0000-C000-000000000046")]
-	[System.Runtime.InteropServices.TypeIdentifierAttribute]
 	[System.Runtime.InteropServices.ComImport]
 	public interface _Worksheet
 	{
@@ -56,7 +55,6 @@ namespace Microsoft.Office.Interop.Excel
     /// reachable through this interface.
     /// </summary>
     [System.Runtime.InteropServices.GuidAttribute("000208DA-0000-0000-C000-000000000046")]
-	[System.Runtime.InteropServices.TypeIdentifierAttribute]
 	[System.Runtime.InteropServices.ComImport]
 	public interface _Workbook
 	{

@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
-using NationalInstruments.SignalExpress.Plugins.Designer.Utility;
 using System.Reflection;
 using System.ComponentModel;
 using System.Drawing.Design;

@@ -8,11 +8,7 @@ using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinDock;
 using System.Runtime.InteropServices;
 using NationalInstruments.SignalExpress.Plugins.Designer;
-using NationalInstruments.SignalExpress.Plugins.Designer.Activities;
-using NationalInstruments.SignalExpress.InternalInterfaces.Designer;
 using System.CodeDom;
-using NationalInstruments.SignalExpress.Core.Implementation.Designer;
-using NationalInstruments.SignalExpress.Core.Interface;
 using System.Resources;
 using NationalInstruments.SignalExpress.Shared;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using NationalInstruments.Controls;
 using NationalInstruments.SignalExpress;
 using NationalInstruments.SignalExpress.Shared;
 

@@ -4,11 +4,9 @@ using System.Windows.Forms;
 using System.Xml;
 using System.Xml.XPath;
 using System.IO;
-using NationalInstruments.Controls;
 using NationalInstruments.SignalExpress;
 using NationalInstruments.SignalExpress.Plugins;
 using NationalInstruments.SignalExpress.Plugins.ProjectAnalyzer;
-using NationalInstruments.SignalExpress.Plugins.DataCOnfiguration;
 using NationalInstruments.SignalExpress.Shared;
 
 namespace NationalInstruments.SignalExpress.Plugins.StandaloneTests

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using NationalInstruments.SignalExpress.Shared;
-using NationalInstruments.Controls;
 using System.Drawing.Design;
 
 namespace NationalInstruments.SignalExpress.Plugins.Designer.Components

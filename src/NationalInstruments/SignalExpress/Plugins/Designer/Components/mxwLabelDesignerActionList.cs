@@ -6,7 +6,6 @@ using System.Drawing.Design;
 
 using NationalInstruments.SignalExpress.Plugins.Properties;
 using NationalInstruments.SignalExpress.Shared;
-using NationalInstruments.SignalExpress.Shared.Bindings;
 
 namespace NationalInstruments.SignalExpress.Plugins.Designer.Components
 {

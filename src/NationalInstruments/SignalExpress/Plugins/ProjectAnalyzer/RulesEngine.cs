@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 
-namespace NationalInstruments.SignalExpress.Plugins.Project_Analyzer
+namespace NationalInstruments.SignalExpress.Plugins.ProjectAnalyzer
 {
 	public class RulesEngine
 	{
