@@ -269,13 +269,13 @@ namespace NationalInstruments.SignalExpress.Plugins
         }
 
         /// <summary>
-        /// The node text comes from the item's Tag. A type other than error, warning or info leaves
+        /// The node text comes from the item's Title. A type other than error, warning or info leaves
         /// the default image index.
         /// </summary>
         public TreeNode CreateNode(EventItem item)
         {
             HiddenTreeNode node = new HiddenTreeNode();
-            node.Text = item.Tag;
+            node.Text = item.Title;
             node.Tag = item;
             switch (item.Type)
             {

@@ -8,8 +8,13 @@ namespace NationalInstruments.SignalExpress.Plugins
     /// <summary>
     /// One event-log entry with display, clipboard and ordering helpers.
     /// </summary>
-    public class EventItem
+    public class EventItem : IComparable<EventItem>
     {
+        private static long s_LastKey;
+        /// <summary>
+        /// Set once per event in creation order, so no two events sort as equal.
+        /// </summary>
+        private readonly long m_Key = System.Threading.Interlocked.Increment(ref s_LastKey);
         private int m_ID;
         private List<mxwItem> m_Items;
         private EventType m_Type;
@@ -61,7 +66,7 @@ namespace NationalInstruments.SignalExpress.Plugins
             set { m_Timestamp = value; }
         }
 
-        public String Tag
+        public String Title
         {
             get { return m_Tag; }
             set { m_Tag = value; }
@@ -103,27 +108,19 @@ namespace NationalInstruments.SignalExpress.Plugins
         }
 
         /// <summary>
-        /// Sorts by tag, then by details, in descending order because other is compared against
-        /// this. A null other sorts first. Null Tag or Details on either item throws.
+        /// Newest first: by creation, in descending order because other is compared against this.
+        /// A null other sorts first.
         /// </summary>
         public int CompareTo(EventItem other)
         {
             if (other == null) { return -1; }
 
-            int tagDiff;
-            tagDiff = other.Tag.CompareTo(this.Tag);
-            if (tagDiff != 0) { return tagDiff; }
-
-            int detailDiff;
-            detailDiff = other.Details.CompareTo(this.Details);
-            if (detailDiff != 0)  {  return detailDiff; }
-
-            return 0;
+            return other.m_Key.CompareTo(this.m_Key);
         }
 
         public override string ToString()
         {
-            String theStr = Properties.Resources.IDS_EVENT_TITLE + ": " + this.Tag + "\r\n";
+            String theStr = Properties.Resources.IDS_EVENT_TITLE + ": " + this.Title + "\r\n";
             theStr += Properties.Resources.IDS_EVENT_TYPE + ": " + this.EventTypeAsString() + "\r\n";
             theStr += Properties.Resources.IDS_EVENT_TIME + ": " + this.Timestamp + "\r\n";
             theStr += Properties.Resources.IDS_EVENT_SOURCE + ": " + this.SourceItem.Name + "\r\n";
@@ -146,13 +143,13 @@ namespace NationalInstruments.SignalExpress.Plugins
         /// breaks in text details become spaces so the row stays intact; non-text details get a
         /// placeholder.
         /// </summary>
-        public String ClipboardText(bool tabbed)
+        public String GetClipboardText(bool tabbed)
         {
             String theStr;
 
             if (tabbed)
             {
-                theStr = this.Tag + "\t";
+                theStr = this.Title + "\t";
                 theStr += this.EventTypeAsString() + "\t";
                 theStr += this.Timestamp + "\t";
                 theStr += this.SourceItem.Name + "\t";
@@ -200,6 +197,9 @@ namespace NationalInstruments.SignalExpress.Plugins
                     break;
                 case EventType.mxwEventAlarmOff:
                     theType = Properties.Resources.IDS_EVENT_TYPE_ALARM_OFF;
+                    break;
+                case EventType.mxwEvent:
+                    theType = Properties.Resources.IDS_EVENT;
                     break;
                 // Unlisted types give an empty string, never null, so the text builders can
                 // concatenate without checking.

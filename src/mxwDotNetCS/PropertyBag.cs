@@ -83,6 +83,11 @@ namespace NationalInstruments.SignalExpress.Shared
 
         public Attribute[] Attributes { get; set; }
 
+        internal bool IsReadOnly
+        {
+            get { return Attributes != null && Array.IndexOf(Attributes, ReadOnlyAttribute.Yes) >= 0; }
+        }
+
         /// <summary>
         /// The choices StringEnumConverter offers.
         /// </summary>
@@ -419,7 +424,7 @@ namespace NationalInstruments.SignalExpress.Shared
 
             public override bool IsReadOnly
             {
-                get { return Attributes.Matches(ReadOnlyAttribute.Yes); }
+                get { return m_Spec.IsReadOnly; }
             }
 
             public override Type PropertyType { get { return m_Spec.Type; } }

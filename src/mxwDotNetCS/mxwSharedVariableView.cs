@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
+using NationalInstruments.SignalExpress.Shared;
 
 namespace NationalInstruments.SignalExpress.Plugins
 {

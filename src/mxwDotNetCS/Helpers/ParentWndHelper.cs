@@ -9,6 +9,11 @@ namespace NationalInstruments.SignalExpress.Plugins
     /// </summary>
     public class ParentWndHelper : IWin32Window 
     {
+        public ParentWndHelper(IntPtr handle)
+        {
+            m_Handle = handle;
+        }
+
         public IntPtr Handle
         {
 	        get { return m_Handle;}

@@ -616,7 +616,7 @@ namespace NationalInstruments.SignalExpress.Plugins
             {
                 if (DataViewInst != null)
                 {
-                    DataViewInst.Info.SetData(null);
+                    DataViewInst.Info.SetData((mxwData)null);
                     SizeView(DataViewInst);
                 }
             }

@@ -30,7 +30,6 @@ namespace NationalInstruments.SignalExpress.Plugins.StandaloneTests
             this.m_DockMgr.DragWindowStyle = Infragistics.Win.UltraWinDock.DragWindowStyle.LayeredWindowWithIndicators;
         }
 
-        EnumObject m_Object;
         DesignerView m_DesignerView;
         mxwPropertyGrid m_PropertyGrid;
         PropertyView m_PropertyView;

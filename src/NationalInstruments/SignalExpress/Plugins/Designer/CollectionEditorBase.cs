@@ -1,0 +1,74 @@
+using System;
+using System.ComponentModel.Design;
+using System.Windows.Forms;
+
+namespace NationalInstruments.SignalExpress.Plugins.Designer
+{
+    /// <summary>
+    /// A collection editor that gives its subclasses the parts of its form: the property grid of
+    /// the selected item, the up and down buttons, and a call when Remove is clicked.
+    /// </summary>
+    public class CollectionEditorBase : CollectionEditor
+    {
+        private PropertyGrid m_Grid;
+        private Control m_UpButton;
+        private Control m_DownButton;
+
+        public CollectionEditorBase(Type type)
+            : base(type)
+        {
+        }
+
+        protected PropertyGrid Grid
+        {
+            get { return m_Grid; }
+        }
+
+        /// <summary>
+        /// Null when the form has no such button.
+        /// </summary>
+        protected Control UpButton
+        {
+            get { return m_UpButton; }
+        }
+
+        protected Control DownButton
+        {
+            get { return m_DownButton; }
+        }
+
+        protected override CollectionForm CreateCollectionForm()
+        {
+            CollectionForm form = base.CreateCollectionForm();
+            FindParts(form);
+            return form;
+        }
+
+        /// <summary>
+        /// Called after the form has removed the selected item.
+        /// </summary>
+        protected virtual void OnRemoveClick(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// The buttons are known by name, or by text where the form does not name them.
+        /// </summary>
+        private void FindParts(Control parent)
+        {
+            foreach (Control control in parent.Controls)
+            {
+                if (control is PropertyGrid && m_Grid == null)
+                    m_Grid = (PropertyGrid)control;
+                else if (control is Button && (control.Name == "upButton" || control.Text == "Up"))
+                    m_UpButton = control;
+                else if (control is Button && (control.Name == "downButton" || control.Text == "Dn"))
+                    m_DownButton = control;
+                else if (control is Button && (control.Name == "removeButton" || control.Text == "Remove"))
+                    control.Click += new EventHandler(OnRemoveClick);
+                else
+                    FindParts(control);
+            }
+        }
+    }
+}
