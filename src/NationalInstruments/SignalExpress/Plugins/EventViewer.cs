@@ -795,9 +795,15 @@ namespace NationalInstruments.SignalExpress.Plugins
 
             if (m_ListView.Columns.Count > 0)
             {
-                // The title column is last, so sizing it to its header stretches it across the
-                // remaining width.
-                m_ListView.AutoResizeColumn(m_ListView.Columns.Count - 1, ColumnHeaderAutoResizeStyle.HeaderSize);
+                // The title column is last and is stretched across the remaining width. The width
+                // is worked out here, because a list in virtual mode cannot be measured by
+                // AutoResizeColumn on every platform.
+                int width = m_ListView.ClientSize.Width;
+                for (int i = 0; i < m_ListView.Columns.Count - 1; i++)
+                {
+                    width -= m_ListView.Columns[i].Width;
+                }
+                m_ListView.Columns[m_ListView.Columns.Count - 1].Width = Math.Max(width, 50);
             }
 
             if (m_SummaryView.Columns.Count > 0)

@@ -179,7 +179,9 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
             }
 
             UltraExplorerBarItem item = m_Toolbox.Groups[category].Items.Add(toolboxItem.TypeName, toolboxItem.DisplayName);
-            Type type = toolboxItem.GetType(DesignerHost);
+            // Without a designer host the item's type is looked up by its assembly-qualified
+            // name, as not every platform's ToolboxItem does so itself.
+            Type type = toolboxItem.GetType(DesignerHost) ?? Type.GetType(toolboxItem.TypeName + ", " + toolboxItem.AssemblyName);
 
             // Try to get the ToolBoxBitmapAttribute, set the toolboxItem's Icon from the attribute.	
             // Get the Bitmap to use for the toolbox item. 

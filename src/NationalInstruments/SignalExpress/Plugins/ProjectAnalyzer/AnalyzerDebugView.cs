@@ -65,10 +65,10 @@ namespace NationalInstruments.SignalExpress.Plugins.ProjectAnalyzer
         {
             foreach (BlockData data in BlockData)
             {
-                // File names join the block name and its type Guid text, under C:\tmp.
-                File.WriteAllText(@"C:\tmp\" + data.Name + data.Type + "-data.xml", data.XML);
+                // File names join the block name and its type Guid text, in the temp folder.
+                File.WriteAllText(Path.Combine(Path.GetTempPath(), data.Name + data.Type + "-data.xml"), data.XML);
                 
-                string keyPath = @"C:\tmp\" + data.Name + data.Type + "-keys.xml";
+                string keyPath = Path.Combine(Path.GetTempPath(), data.Name + data.Type + "-keys.xml");
                 string[] keys = new string[data.KeyValuePairs.Keys.Count];
                 data.KeyValuePairs.Keys.CopyTo(keys, 0);
                 // Each line becomes the key followed by its values, tab separated; key "gain" with

@@ -19,10 +19,13 @@ namespace NationalInstruments.SignalExpress.Plugins.StandaloneTests
         {
             InitializeComponent();
 
-            // Added in code after InitializeComponent, so the designer file does not manage it.
+            // Added in code after InitializeComponent, so the designer file does not manage it. The
+            // view is a form, so it is made a child window to go inside this one.
             m_View = new AnalyzerDebugView();
+            m_View.TopLevel = false;
             m_View.Dock = DockStyle.Fill;
             this.Controls.Add(m_View);
+            m_View.Show();
         }
 
         private void m_TestSweep_Click(object sender, EventArgs e)
@@ -31,7 +34,7 @@ namespace NationalInstruments.SignalExpress.Plugins.StandaloneTests
 
         /// <summary>
         /// Links an IVI-Arb block's output to a Create Signal block, attaches sample XML to each,
-        /// then runs the default rules. Both sample files must exist at the fixed paths.
+        /// then runs the default rules. Both sample files must exist beside the program.
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
@@ -43,15 +46,17 @@ namespace NationalInstruments.SignalExpress.Plugins.StandaloneTests
             mxwBlock csf2 = task.GetBlock(2, "Create Signal", new Guid("{8AA0DDA0-29F0-4e07-B96C-069EC7A9CBE3}"), new Guid("{8AA0DDA0-29F0-4e07-B96C-069EC7A9CBE9}"), 0); // CSF folder
 
             // The link is made before any data is loaded or evaluated, so csf2 is already a
-            // consumer of ivi1's output when Eval runs.
-            ivi1.GetData(-5, "Output", Helpers.g_LVDoubleType, new Guid("{8AA0DDA0-29F0-4e07-B96C-069EC7A9CBE2}"), 0).Consumers.Add(csf2);
-            string path = @"C:\Projects\CodeExamples\ProjectAnalyzer\Create Signal and IVI ARB\CreateSignal.xml";
+            // consumer of ivi1's output, one of ivi1's outputs, when Eval runs.
+            mxwData output = ivi1.GetData(-5, "Output", Helpers.g_LVDoubleType, new Guid("{8AA0DDA0-29F0-4e07-B96C-069EC7A9CBE2}"), 0);
+            output.Consumers.Add(csf2);
+            ivi1.Outputs.Add(output);
+            string path = Path.Combine(Application.StartupPath, "IVI_ARB.xml");
 
             XPathDocument doc = LoadDocument(path);
             BlockData data = BlockData.Create(ivi1, doc.CreateNavigator().OuterXml);
             engine.DataList.Add(data);
 
-            path = @"C:\Projects\CodeExamples\ProjectAnalyzer\Create Signal and IVI ARB\IVI_ARB.xml";
+            path = Path.Combine(Application.StartupPath, "CreateSignal.xml");
             doc =  LoadDocument(path);
             data =  BlockData.Create(csf2, doc.CreateNavigator().OuterXml);
             engine.DataList.Add(data);
