@@ -49,6 +49,7 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
             services.AddService(typeof(INameCreationService), new NameCreationService());
             services.AddService(typeof(ComponentSerializationService), new CodeDomHostLoader.SerializationService());
             m_HostSurfaceMgr = new HostSurfaceManager(services);
+            m_Task.ServiceContainer.RemoveService(typeof(HostSurfaceManager));
             m_Task.ServiceContainer.AddService(typeof(HostSurfaceManager), m_HostSurfaceMgr);
             ShowHost(m_HostSurfaceMgr.GetNewHost(null));
         }

@@ -63,7 +63,9 @@ namespace NationalInstruments.SignalExpress.Plugins.StandaloneTests
             m_PropertyGrid = new mxwPropertyGrid();
             m_PropertyGrid.Init(m_Task);
             // The grid is registered under the PropertyGrid type, so lookups for that type in the
-            // task's service container return this instance.
+            // task's service container return this instance. It replaces the grid of a screen
+            // opened before on the same task.
+            m_Task.ServiceContainer.RemoveService(typeof(System.Windows.Forms.PropertyGrid));
             m_Task.ServiceContainer.AddService(typeof(System.Windows.Forms.PropertyGrid), m_PropertyGrid);
 
             

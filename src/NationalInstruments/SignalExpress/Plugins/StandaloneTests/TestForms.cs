@@ -146,6 +146,8 @@ namespace NationalInstruments.SignalExpress.Plugins.StandaloneTests
             m_Task = TaskManager.Manager.GetTask(3);
             propertyGrid.Init(m_Task);
 
+            // Replaces the grid of a screen opened before on the same task.
+            m_Task.ServiceContainer.RemoveService(typeof(PropertyGrid));
             m_Task.ServiceContainer.AddService(typeof(PropertyGrid), propertyGrid);
             m_PropertyView = new PropertyView()
             {
