@@ -112,16 +112,11 @@ namespace NationalInstruments.SignalExpress.Plugins
 				}
 			}
 
-			// Bag specs are always shown as HTML files, other descriptions only when they end in
-			// ".html". If no description is found, the pane keeps its previous content.
-			if (spec != null)
-			{			
-				m_HelpWnd.ShowHTMLFile(spec.Description);
-				return;
-			}
-			else if(e.NewSelection.PropertyDescriptor != null)
+			// A description is shown as an HTML file when it ends in ".html", as text otherwise. If
+			// no description is found, the pane keeps its previous content.
+			if (spec != null || e.NewSelection.PropertyDescriptor != null)
 			{
-				string desc = e.NewSelection.PropertyDescriptor.Description;
+				string desc = spec != null ? spec.Description : e.NewSelection.PropertyDescriptor.Description;
 				if (desc == null)
 				{
 					foreach (Attribute attr in e.NewSelection.PropertyDescriptor.Attributes)

@@ -336,7 +336,9 @@ namespace NationalInstruments.SignalExpress.Plugins
                 Manager.DoBeginChanges();
                 m_InValueChanged = true;
                 TreeGridNode node = this.CurrentRow;
-                if (node != null && IsCurrentCellDirty)
+                // Some platforms commit a check box click without marking the cell dirty; the
+                // change of the current cell itself is the user's edit too.
+                if (node != null && (IsCurrentCellDirty || CurrentCellAddress == new Point(e.ColumnIndex, e.RowIndex)))
                     this.UpdateRow(node, e.ColumnIndex, node.Cells[e.ColumnIndex].Value);
                 m_InValueChanged = false;
                 this.Refresh();
@@ -361,7 +363,9 @@ namespace NationalInstruments.SignalExpress.Plugins
                 info.SetUpdateRate((double)value);
                 DoSetUpdateRateCell(row, info);
             }
-            RefreshEdit();
+            // As in Reselect, a check box, which has no editing control, is not refreshed.
+            if (EditingControl != null)
+                RefreshEdit();
         }
 
         static void DoSetUpdateRateCell(TreeGridNode row, SharedVarInfo info)

@@ -650,6 +650,17 @@ namespace NationalInstruments.SignalExpress.Plugins
 			base.OnKeyDown(e);
 		}
 
+		protected override void OnCellContentClick(DataGridViewCellEventArgs e)
+		{
+			base.OnCellContentClick(e);
+			// A click on a check box is committed at once, also where the platform only marks the
+			// cell as being edited.
+			if (CurrentCell is DataGridViewCheckBoxCell && IsCurrentCellInEditMode)
+			{
+				EndEdit();
+			}
+		}
+
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown(e);
@@ -806,7 +817,9 @@ namespace NationalInstruments.SignalExpress.Plugins
 		///<summary>Resets the selection. Use sparingly as it causes list refreshes.</summary>
 		protected virtual void Reselect(bool refreshEdit)
 		{
-			if (refreshEdit)
+			// A check box is edited without an editing control, and some platforms fail to
+			// refresh such a cell.
+			if (refreshEdit && EditingControl != null)
 			{
 				RefreshEdit();
 			}

@@ -32,6 +32,8 @@ namespace NationalInstruments.SignalExpress.Plugins.ProjectAnalyzer
         {
             InitializeComponent();
             m_TextBox.ContextMenuStrip = m_ContextMenu;
+            // Drops the text box's own edit menu, which some platforms show instead of the strip.
+            m_TextBox.ContextMenu = null;
         }
 
         private void showBlocksToolStripMenuItem_Click(object sender, EventArgs e)
