@@ -763,7 +763,7 @@ namespace NationalInstruments.SignalExpress.Plugins
                         }
                     }
 
-                    if (updateError && !UpdateRateInvalid)
+                    if (updateError)
                     {
                         UpdateRateInvalid = true;
                     }

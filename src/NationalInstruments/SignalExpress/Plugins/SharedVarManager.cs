@@ -165,10 +165,9 @@ namespace NationalInstruments.SignalExpress.Plugins
                  sharedVarInfo.GetChildrenAsyncComplete += new EventHandler(info_GetChildrenAsyncComplete);
                  m_SharedVars.Add(path, sharedVarInfo);
             }
-            // The rate is set before acquire, so any event raised by the acquire change already
-            // sees the new rate.
-            sharedVarInfo.SetUpdateRate(rate);
+            // Acquire is set before the rate, as only an item that acquires takes a rate.
             sharedVarInfo.SetAcquire(acquire, true);
+            sharedVarInfo.SetUpdateRate(rate);
             return sharedVarInfo;
         }
 
