@@ -299,7 +299,6 @@ namespace NationalInstruments.SignalExpress.Plugins
                 }
                 if (m_CurrentAutoScaleRanges.Count > 0)
                 {
-                    int i = 0;
                     foreach (DataView view in Views)
                     {
                         NumericViewInfo info = view.Info as NumericViewInfo;
@@ -307,13 +306,13 @@ namespace NationalInstruments.SignalExpress.Plugins
                         {
                             try
                             {
-                                info.Range = m_CurrentAutoScaleRanges[i];
+                                // The ranges are per signal: take the one of the signal this view shows.
+                                info.Range = m_CurrentAutoScaleRanges[Info.Signals.List.IndexOf(info.Signals.List[0])];
                             }
                             catch (Exception)
                             {
                             }
                         }
-                        i++;
                     }
                 }
                 m_UpdateRanges = false;

@@ -152,16 +152,9 @@ public class DataViewInfo : VerbHelper, ICloneable, ISerializable, IFilterProper
             {
                 if (HasSignal())
                 {
-                    // For an array signal only the element at ValueIndex is returned, not the
-                    // whole array.
-                    if (m_Signals.List[0].Value is Array)
-                    {
-                        return m_Signals.List[0].GetValue(ValueIndex);
-                    }
-                    else
-                    {
-                        return m_Signals.List[0].Value;
-                    }
+                    // For an array or waveform signal only the element at ValueIndex is
+                    // returned, not the whole value.
+                    return m_Signals.List[0].GetValue(ValueIndex);
                 }
                 else
                 {
@@ -182,16 +175,9 @@ public class DataViewInfo : VerbHelper, ICloneable, ISerializable, IFilterProper
             {
                 if (HasSignal())
                 {
-                    if (m_Signals.List[0].Value is Array)
-                    {
-                        // For an array signal the element index is added to the name, e.g.
-                        // "Voltage" with ValueIndex 2 gives "Voltage[2]".
-                        return m_Signals.List[0].Name + "[" + ValueIndex + "]";
-                    }
-                    else
-                    {
-                        return m_Signals.List[0].Name;
-                    }
+                    // For an array signal the element index is added to the name, e.g.
+                    // "Voltage" with ValueIndex 2 gives "Voltage[2]".
+                    return m_Signals.List[0].GetName(ValueIndex);
                 }
                 else
                 {

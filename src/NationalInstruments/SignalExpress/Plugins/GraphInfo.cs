@@ -3,11 +3,12 @@ using System;
 using NationalInstruments.SignalExpress.Shared;
 using System.ComponentModel;
 using System.Drawing.Design;
+using System.Runtime.Serialization;
 
 namespace NationalInstruments.SignalExpress.Plugins
 {
 /// <summary>
-/// Graph display with only the base settings. It has no serialization constructor of its own.
+/// Graph display with only the base settings.
 /// </summary>
 [TypeDescriptionProvider(typeof(LocalizedTypeDescriptionProviderT<GraphInfo>))]
 [Serializable]
@@ -15,6 +16,11 @@ public class GraphInfo : DataViewInfo
 {
     public GraphInfo()
         : base()
+    {
+    }
+
+    public GraphInfo(SerializationInfo info, StreamingContext context)
+        : base(info, context)
     {
     }
 }

@@ -6,8 +6,8 @@ namespace NationalInstruments.SignalExpress.Plugins
     public class LargeDataView : DataView
     {
         /// <summary>
-        /// Foreground color captured after DefaultSignalText ran, so the restore color when an
-        /// alarm clears is the dimmed no-signal color.
+        /// Foreground color captured before DefaultSignalText runs, so the restore color when an
+        /// alarm clears is the label's normal text color.
         /// </summary>
         private System.Drawing.Color m_TextColor;
         private System.ComponentModel.IContainer components;
@@ -17,12 +17,12 @@ namespace NationalInstruments.SignalExpress.Plugins
         {
             InitializeComponent();
             m_Text = new FillLabel();
+            m_TextColor = m_Text.ForeColor;
             // The label shows the no-signal text until the first update finds a signal.
             DefaultSignalText();
             Controls.Add(m_Text);
             // UpdateText later replaces this with the label's own minimum size.
             MinimumSize = new System.Drawing.Size(20, 20);
-            m_TextColor = m_Text.ForeColor;
         }
         
         public override string Text
@@ -174,7 +174,8 @@ namespace NationalInstruments.SignalExpress.Plugins
 
         private void UndefaultSignalText()
         {
-            m_Text.ForeColor = System.Drawing.SystemColors.ControlText;
+            // An alarm keeps its color until CheckAlarmState sees it clear.
+            m_Text.ForeColor = AlarmState ? System.Drawing.Color.Red : m_TextColor;
         }
 
         protected override void Dispose( bool disposing )

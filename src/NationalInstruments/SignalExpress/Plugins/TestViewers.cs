@@ -29,7 +29,7 @@ namespace NationalInstruments.SignalExpress.Plugins
 		private byte[] m_SerializedData;
 		private byte[] m_DefaultData;
         /// <summary>
-        /// Generated once per form and passed to OwningView.GetView for every 1-or-N viewer, so all
+        /// Generated once per form and passed to OwningView.GetView for every viewer, so all
         /// of them use the same ID.
         /// </summary>
         private System.Guid m_OwningViewID = System.Guid.NewGuid();
@@ -118,8 +118,8 @@ namespace NationalInstruments.SignalExpress.Plugins
 			{
 				DataView1OrN xx = m_Viewer as DataView1OrN;
                 xx.ViewerType = subType;
-                xx.Info.OwningView = OwningView.GetView(m_OwningViewID);
             }
+            m_Viewer.Info.OwningView = OwningView.GetView(m_OwningViewID);
 
             // Defaults saved through SaveProperties are applied to every viewer created
             // afterwards, whatever its kind.
@@ -155,7 +155,7 @@ namespace NationalInstruments.SignalExpress.Plugins
         void m_Viewer_SaveProperties(object sender, EventArgs e)
         {
             m_Viewer.Serialize(out m_DefaultData);
-            System.IO.File.WriteAllBytes(@"C:\t.tmp", m_DefaultData);
+            System.IO.File.WriteAllBytes(Path.Combine(Path.GetTempPath(), "t.tmp"), m_DefaultData);
         }
 
         void m_Viewer_MouseClick(object sender, MouseEventArgs e)
@@ -209,7 +209,7 @@ namespace NationalInstruments.SignalExpress.Plugins
         private void serializeToolStripMenuItem_Click(object sender, EventArgs e)
         {
             m_Viewer.Serialize(out m_SerializedData);
-            System.IO.File.WriteAllBytes(@"C:\t.tmp", m_SerializedData);
+            System.IO.File.WriteAllBytes(Path.Combine(Path.GetTempPath(), "t.tmp"), m_SerializedData);
         }
 
         private void deserializeToolStripMenuItem_Click(object sender, EventArgs e)
@@ -218,7 +218,7 @@ namespace NationalInstruments.SignalExpress.Plugins
             // that, the in-memory bytes win even if the file changes.
             if (m_SerializedData == null)
             {
-                m_SerializedData = System.IO.File.ReadAllBytes(@"c:\t.tmp");
+                m_SerializedData = System.IO.File.ReadAllBytes(Path.Combine(Path.GetTempPath(), "t.tmp"));
             }
 
             m_Viewer.Deserialize(m_SerializedData, false);
