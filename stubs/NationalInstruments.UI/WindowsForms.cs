@@ -27,6 +27,11 @@ namespace NationalInstruments.UI.WindowsForms
             OutOfRangeMode = NumericOutOfRangeMode.ClipToRange;
         }
 
+        protected override Size DefaultSize
+        {
+            get { return new Size(120, 120); }
+        }
+
         public event AfterChangeNumericValueEventHandler AfterChangeValue;
 
         public NumericOutOfRangeMode OutOfRangeMode { get; set; }
@@ -364,6 +369,11 @@ namespace NationalInstruments.UI.WindowsForms
             ShowValue();
         }
 
+        protected override Size DefaultSize
+        {
+            get { return new Size(100, 20); }
+        }
+
         private void TakeText()
         {
             double v;
@@ -447,6 +457,11 @@ namespace NationalInstruments.UI.WindowsForms
             DoubleBuffered = true;
             OnColor = Color.Lime;
             OffColor = Color.DarkGreen;
+        }
+
+        protected override Size DefaultSize
+        {
+            get { return new Size(60, 90); }
         }
 
         public event EventHandler ValueChanged;

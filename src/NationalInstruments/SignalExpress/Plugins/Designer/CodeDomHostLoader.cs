@@ -408,10 +408,12 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
                             if (container != null && obj is IComponent)
                                 container.Add((IComponent)obj, name);
                         }
-                        Control parent = container != null && entry.HasAttribute("Parent") ? container.Components[entry.GetAttribute("Parent")] as Control : null;
-                        if (parent != null)
-                            parent.Controls.Add((Control)obj);
                     }
+                    // A control goes back into the parent it had, also where it is recreated
+                    // before it is given that parent again.
+                    Control parent = container != null && entry.HasAttribute("Parent") ? container.Components[entry.GetAttribute("Parent")] as Control : null;
+                    if (parent != null && ((Control)obj).Parent != parent)
+                        parent.Controls.Add((Control)obj);
                     ReadObject(entry, obj);
                     if (!objects.Contains(obj))
                         objects.Add(obj);

@@ -45,6 +45,19 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
         }
 
         /// <summary>
+        /// The edited items go back into the collection; the component that owns it is told of
+        /// the change, so its designer sees the new items.
+        /// </summary>
+        protected override object SetItems(object editValue, object[] value)
+        {
+            object result = base.SetItems(editValue, value);
+            IComponentChangeService changes = Context == null ? null : (IComponentChangeService)Context.GetService(typeof(IComponentChangeService));
+            if (changes != null && Context.Instance != null)
+                changes.OnComponentChanged(Context.Instance, Context.PropertyDescriptor, null, null);
+            return result;
+        }
+
+        /// <summary>
         /// Called after the form has removed the selected item.
         /// </summary>
         protected virtual void OnRemoveClick(object sender, EventArgs e)

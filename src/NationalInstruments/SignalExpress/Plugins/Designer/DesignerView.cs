@@ -1,8 +1,11 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
+using System.Drawing;
+using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using NationalInstruments.SignalExpress.Plugins.Designer.Components;
@@ -64,7 +67,13 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
             if (m_HostControl != null)
             {
                 Controls.Remove(m_HostControl);
-                m_HostControl.HostSurface.Dispose();
+                // The command service is taken down first, while the surface can still serve the
+                // services it lets go of.
+                HostSurface old = m_HostControl.HostSurface;
+                IDisposable commands = (IDisposable)old.GetService(typeof(IMenuCommandService));
+                ((IServiceContainer)old.GetService(typeof(IServiceContainer))).RemoveService(typeof(IMenuCommandService));
+                commands.Dispose();
+                old.Dispose();
                 m_HostControl.Dispose();
             }
             m_HostControl = hostControl;
@@ -76,11 +85,16 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
             ITypeDescriptorFilterService filter = (ITypeDescriptorFilterService)surface.GetService(typeof(ITypeDescriptorFilterService));
             services.RemoveService(typeof(ITypeDescriptorFilterService));
             services.AddService(typeof(ITypeDescriptorFilterService), new mxwUserControlFilterService(filter));
-            services.AddService(typeof(UndoEngine), new UndoEngineImpl(surface));
+            services.AddService(typeof(UndoEngine), new UndoEngineImpl(new UndoServices(surface)));
 
             ISelectionService selection = (ISelectionService)surface.GetService(typeof(ISelectionService));
             selection.SelectionChanged += new EventHandler(Selection_SelectionChanged);
             surface.UserControl.TitleChanged += new EventHandler(UserControl_TitleChanged);
+            // Where the framework's designer does not take a toolbox drop on its surface itself,
+            // the operator interface gets it, and the tool is placed here.
+            surface.UserControl.DragEnter += new DragEventHandler(UserControl_DragOver);
+            surface.UserControl.DragOver += new DragEventHandler(UserControl_DragOver);
+            surface.UserControl.DragDrop += new DragEventHandler(UserControl_DragDrop);
             m_HostSurfaceMgr.ActiveDesignSurface = surface;
             UserControl_TitleChanged(this, EventArgs.Empty);
         }
@@ -102,6 +116,29 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
                     selected[i] = root.Properties;
             }
             grid.SetSelectedObjects(m_Task.Observer, selected.ToArray(), false, this);
+        }
+
+        private void UserControl_DragOver(object sender, DragEventArgs e)
+        {
+            if (e.Data.GetDataPresent(typeof(ToolboxItem)))
+                e.Effect = DragDropEffects.Copy;
+        }
+
+        /// <summary>
+        /// Creates the dropped tool through the root designer, then moves it to the drop point.
+        /// </summary>
+        private void UserControl_DragDrop(object sender, DragEventArgs e)
+        {
+            IDesignerHost host = (IDesignerHost)Surface.GetService(typeof(IDesignerHost));
+            IToolboxService toolbox = (IToolboxService)Surface.GetService(typeof(IToolboxService));
+            IToolboxUser root = host.GetDesigner(host.RootComponent) as IToolboxUser;
+            ToolboxItem item = toolbox == null ? null : toolbox.DeserializeToolboxItem(e.Data, host);
+            if (root == null || item == null)
+                return;
+            root.ToolPicked(item);
+            Control control = ((ISelectionService)Surface.GetService(typeof(ISelectionService))).PrimarySelection as Control;
+            if (control != null && control != host.RootComponent)
+                TypeDescriptor.GetProperties(control)["Location"].SetValue(control, ((Control)sender).PointToClient(new Point(e.X, e.Y)));
         }
 
         private void UserControl_TitleChanged(object sender, EventArgs e)
@@ -167,6 +204,84 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
         public void Redo()
         {
             ((UndoEngineImpl)Surface.GetService(typeof(UndoEngine))).DoRedo();
+        }
+
+        /// <summary>
+        /// The surface's services as the undo engine sees them: it is told of changes to
+        /// components only, as some platforms' engines fail on a change to anything else, such as
+        /// a control's binding.
+        /// </summary>
+        private class UndoServices : IServiceProvider, IComponentChangeService
+        {
+            private readonly IServiceProvider m_Provider;
+            private readonly IComponentChangeService m_Changes;
+
+            public UndoServices(IServiceProvider provider)
+            {
+                m_Provider = provider;
+                m_Changes = (IComponentChangeService)provider.GetService(typeof(IComponentChangeService));
+            }
+
+            public object GetService(Type serviceType)
+            {
+                return serviceType == typeof(IComponentChangeService) ? this : m_Provider.GetService(serviceType);
+            }
+
+            public event ComponentEventHandler ComponentAdded { add { m_Changes.ComponentAdded += value; } remove { m_Changes.ComponentAdded -= value; } }
+            public event ComponentEventHandler ComponentAdding { add { m_Changes.ComponentAdding += value; } remove { m_Changes.ComponentAdding -= value; } }
+            public event ComponentEventHandler ComponentRemoved { add { m_Changes.ComponentRemoved += value; } remove { m_Changes.ComponentRemoved -= value; } }
+            public event ComponentEventHandler ComponentRemoving { add { m_Changes.ComponentRemoving += value; } remove { m_Changes.ComponentRemoving -= value; } }
+            public event ComponentRenameEventHandler ComponentRename { add { m_Changes.ComponentRename += value; } remove { m_Changes.ComponentRename -= value; } }
+
+            /// <summary>
+            /// The filtering handler given to the surface for each of the engine's handlers, so
+            /// that the engine can also stop listening, as it does while it undoes.
+            /// </summary>
+            private readonly Dictionary<Delegate, Delegate> m_Filters = new Dictionary<Delegate, Delegate>();
+
+            public event ComponentChangingEventHandler ComponentChanging
+            {
+                add
+                {
+                    ComponentChangingEventHandler filter = delegate(object sender, ComponentChangingEventArgs e) { if (e.Component is IComponent) value(sender, e); };
+                    m_Filters[value] = filter;
+                    m_Changes.ComponentChanging += filter;
+                }
+                remove
+                {
+                    Delegate filter;
+                    if (m_Filters.TryGetValue(value, out filter))
+                        m_Changes.ComponentChanging -= (ComponentChangingEventHandler)filter;
+                    m_Filters.Remove(value);
+                }
+            }
+
+            public event ComponentChangedEventHandler ComponentChanged
+            {
+                add
+                {
+                    ComponentChangedEventHandler filter = delegate(object sender, ComponentChangedEventArgs e) { if (e.Component is IComponent) value(sender, e); };
+                    m_Filters[value] = filter;
+                    m_Changes.ComponentChanged += filter;
+                }
+                remove
+                {
+                    Delegate filter;
+                    if (m_Filters.TryGetValue(value, out filter))
+                        m_Changes.ComponentChanged -= (ComponentChangedEventHandler)filter;
+                    m_Filters.Remove(value);
+                }
+            }
+
+            public void OnComponentChanging(object component, MemberDescriptor member)
+            {
+                m_Changes.OnComponentChanging(component, member);
+            }
+
+            public void OnComponentChanged(object component, MemberDescriptor member, object oldValue, object newValue)
+            {
+                m_Changes.OnComponentChanged(component, member, oldValue, newValue);
+            }
         }
 
         /// <summary>

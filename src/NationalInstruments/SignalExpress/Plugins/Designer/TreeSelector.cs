@@ -22,6 +22,7 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
         /// while the tree is built.
         /// </summary>
         private Guid m_CurrentValue;
+        private TreeNode m_ClosedSelection;
         /// <summary>
         /// Empty by default so the three-argument Init works on its own. A parameter in this
         /// collection is shown even if its type or binding state would hide it.
@@ -127,11 +128,22 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
             {
                 // Null when nothing is selected. Also null for a block node, because block nodes
                 // never get a Tag.
-                if (m_Tree.SelectedNode != null)
-                    return m_Tree.SelectedNode.Tag as mxwProgrammaticParameter;
+                TreeNode selected = m_Tree.SelectedNode ?? m_ClosedSelection;
+                if (selected != null)
+                    return selected.Tag as mxwProgrammaticParameter;
                 else
                     return null;
             }
+        }
+
+        /// <summary>
+        /// Some platforms clear a tree's selection once its window is gone, so the selection is
+        /// kept as the dialog closes.
+        /// </summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            m_ClosedSelection = m_Tree.SelectedNode;
+            base.OnFormClosed(e);
         }
 
         // True if we found something that could be bound to the control, or

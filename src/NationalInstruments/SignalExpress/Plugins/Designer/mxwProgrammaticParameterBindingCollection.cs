@@ -407,7 +407,7 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
 
         public void CopyTo(Array array, int index)
         {
-            for (int t = 0, i = index; i < m_List.Count && t < array.GetLength(0); i++, t++)
+            for (int i = 0, t = index; i < m_List.Count && t < array.GetLength(0); i++, t++)
             {
                 array.SetValue(m_List[i], t);
             }

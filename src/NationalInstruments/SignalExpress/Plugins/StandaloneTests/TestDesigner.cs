@@ -120,17 +120,17 @@ namespace NationalInstruments.SignalExpress.Plugins.StandaloneTests
             block.TryCreatePP(16, "ch1_Amplitude", "ch1_Amplitude", null, Helpers.g_LVDoubleType,
                 Guid.NewGuid(), -1, out ppGrandChild);
 
-            ppArray.Bind += new System.EventHandler(param_Bind);
+            ppGrandChild.Bind += new System.EventHandler(param_Bind);
             ppArray.SubParameters.Add(ppGrandChild);
-            ppArray.CanUseInOI = true;
+            ppGrandChild.CanUseInOI = true;
 
             // The group child is reached only through Amplitude's GroupedParameters.
             block.TryCreatePP(16, "ch1_child_Amplitude", "ch1_child_Amplitude", null, Helpers.g_LVDoubleType,
                 Guid.NewGuid(), -1, out ppGroupChild);
 
             ppArray.GroupedParameters.Add(ppGroupChild);
-            ppArray.Bind += new System.EventHandler(param_Bind);
-            ppArray.CanUseInOI = true;
+            ppGroupChild.Bind += new System.EventHandler(param_Bind);
+            ppGroupChild.CanUseInOI = true;
                                             
             mxwData out1 = block.GetData(51, "sine wave", Helpers.g_LVWaveformType,
                                     new Guid("{8AA0DDA0-29F0-4e07-B96C-069EC7A9CBE1}"), 0);
@@ -213,11 +213,10 @@ namespace NationalInstruments.SignalExpress.Plugins.StandaloneTests
         /// </summary>
         void newData_ValueChanged(object sender, System.EventArgs e)
         {
-            mxwNumericData numericChanged = sender as mxwNumericData;
-            mxwBooleanData booleanChanged = sender as mxwBooleanData;
-            if (numericChanged != null)
+            mxwProgrammaticParameter changed = sender as mxwProgrammaticParameter;
+            if (changed != null && changed.Value is double)
             {
-                m_Offset = numericChanged.NumericValue;
+                m_Offset = (double)changed.Value;
             }
         }
 
