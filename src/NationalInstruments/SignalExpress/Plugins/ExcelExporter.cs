@@ -281,8 +281,8 @@ namespace NationalInstruments.SignalExpress.Plugins
                                     ComputeRangeCount(index, range2, out isVerticalFrequency, out num2);
                                 }
                                 int num5 = 0;
-                                // The larger of the two counts drives the loop, so a longer range
-                                // keeps writing while a shorter one has no bound check here.
+                                // The larger of the two counts drives the loop; each range is
+                                // written only up to its own count.
                                 int num6 = Math.Max(rangeFrequencyCount, num2);
                                 int endVal = num6;
                                 // In index mode the window starts at startIndex and ends before
@@ -291,38 +291,39 @@ namespace NationalInstruments.SignalExpress.Plugins
                                 if (data2.rangeType == ExcelExportRangeType.Index)
                                 {
                                     num5 = data2.startIndex;
-                                    endVal = Math.Min(num6, data2.endIndex);
+                                    endVal = Math.Min(num5 + num6, Math.Min(index, data2.endIndex));
                                 }
+                                // Bins are written from the first cell of each range on.
                                 for (int i = num5; i < endVal; i++)
                                 {
-                                    if (range != null)
+                                    if (range != null && (i - num5) < rangeFrequencyCount)
                                     {
                                         if (isVerticalXValue)
                                         {
                                             // Frequency of bin i is f0 + df*i; with f0 = 0 and df
                                             // = 10, bin 3 is 30.
-                                            range.Cells[(i + 1), 1] = f0 + (df * i);
+                                            range.Cells[(i - num5 + 1), 1] = f0 + (df * i);
                                         }
                                         else
                                         {
-                                            range.Cells[1, (i + 1)] = f0 + (df * i);
+                                            range.Cells[1, (i - num5 + 1)] = f0 + (df * i);
                                         }
                                     }
-                                    if (range2 != null)
+                                    if (range2 != null && (i - num5) < num2)
                                     {
                                         if (isVerticalFrequency)
                                         {
-                                            range2.Cells[(i + 1), 1] = yValues[i];
+                                            range2.Cells[(i - num5 + 1), 1] = yValues[i];
                                         }
                                         else
                                         {
-                                            range2.Cells[1, (i + 1)] = yValues[i];
+                                            range2.Cells[1, (i - num5 + 1)] = yValues[i];
                                         }
                                     }
                                 }
                                 if (data2.exportChart)
                                 {
-                                    CreateChart(excelApp, workBook, data2, endVal);
+                                    CreateChart(excelApp, workBook, data2, Math.Max(endVal - num5, 0));
                                 }
                             }
                         }
@@ -359,18 +360,19 @@ namespace NationalInstruments.SignalExpress.Plugins
                                     ComputeRangeCount(item.Waveform.SampleCount, range4, out flag7, out num8);
                                 }
                                 int startIndex = 0;
+                                // The samples are walked until the larger range is full.
                                 int val = Math.Max(num7, num8);
-                                int num13 = val;
+                                int num13 = item.Waveform.SampleCount;
                                 if (item.rangeType == ExcelExportRangeType.Index)
                                 {
                                     startIndex = item.startIndex;
-                                    num13 = Math.Min(val, item.endIndex);
+                                    num13 = Math.Min(num13, item.endIndex);
                                 }
                                 bool flag9 = false;
                                 // Time of the first sample considered: with t0 = 1.0, interval 0.5
                                 // and startIndex 4, this is 3.0.
                                 double num14 = item.t0 + (startIndex * num9);
-                                while ((startIndex < num13) && !flag9)
+                                while ((startIndex < num13) && (num10 < val) && !flag9)
                                 {
                                     bool flag10 = true;
                                     // In time mode samples before startTime are skipped, and the
@@ -489,7 +491,7 @@ namespace NationalInstruments.SignalExpress.Plugins
             }
             else if (name.Contains<char>('$'))
             {
-                range = workBook.Worksheets[0].Range(name);
+                range = workBook.Worksheets[1].Range(name);
             }
             else
             {
