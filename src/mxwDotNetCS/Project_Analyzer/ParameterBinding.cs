@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace mxwDotNetCS.Project_Analyzer
+namespace NationalInstruments.SignalExpress.Plugins.ProjectAnalyzer
 {
     /// <summary>
     /// This class represents a binding of a member of a block to one of the values of its parameters.

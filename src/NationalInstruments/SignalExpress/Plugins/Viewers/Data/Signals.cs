@@ -1,5 +1,4 @@
 using NationalInstruments.NetworkVariable;
-using NationalInstruments.SignalExpress.Plugins.Viewers.Services;
 
 namespace NationalInstruments.SignalExpress.Plugins.Viewers.Data
 {
