@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using NationalInstruments.SignalExpress.Plugins;
 using NationalInstruments.SignalExpress.Shared;
 
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Plugins.Tests
 {
     /// <summary>
@@ -79,6 +81,58 @@ namespace Plugins.Tests
                 Thread.Sleep(10);
             }
             while (DateTime.Now < end);
+        }
+    }
+
+    /// <summary>
+    /// Reaches the members a screen keeps to itself, as its own menu handlers do.
+    /// </summary>
+    public static class Priv
+    {
+        public static T Get<T>(object target, string field)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                System.Reflection.FieldInfo info = type.GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public);
+                if (info != null)
+                    return (T)info.GetValue(target);
+            }
+            throw new MissingFieldException(target.GetType().Name, field);
+        }
+
+        public static object Call(object target, string method, params object[] args)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                foreach (System.Reflection.MethodInfo info in type.GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.DeclaredOnly))
+                {
+                    if (info.Name == method && info.GetParameters().Length == args.Length)
+                    {
+                        try
+                        {
+                            return info.Invoke(target, args);
+                        }
+                        catch (System.Reflection.TargetInvocationException e)
+                        {
+                            ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                        }
+                    }
+                }
+            }
+            throw new MissingMethodException(target.GetType().Name, method);
+        }
+
+        public static void Set(object target, string property, object value)
+        {
+            target.GetType().GetProperty(property, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(target, value, null);
+        }
+
+        /// <summary>
+        /// A menu or button handler, called as a click calls it.
+        /// </summary>
+        public static void Click(object target, string handler)
+        {
+            Call(target, handler, null, EventArgs.Empty);
         }
     }
 }

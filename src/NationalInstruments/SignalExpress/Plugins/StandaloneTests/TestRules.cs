@@ -50,13 +50,13 @@ namespace NationalInstruments.SignalExpress.Plugins.StandaloneTests
             mxwData output = ivi1.GetData(-5, "Output", Helpers.g_LVDoubleType, new Guid("{8AA0DDA0-29F0-4e07-B96C-069EC7A9CBE2}"), 0);
             output.Consumers.Add(csf2);
             ivi1.Outputs.Add(output);
-            string path = Path.Combine(Application.StartupPath, "IVI_ARB.xml");
+            string path = Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), "IVI_ARB.xml");
 
             XPathDocument doc = LoadDocument(path);
             BlockData data = BlockData.Create(ivi1, doc.CreateNavigator().OuterXml);
             engine.DataList.Add(data);
 
-            path = Path.Combine(Application.StartupPath, "CreateSignal.xml");
+            path = Path.Combine(Path.GetDirectoryName(GetType().Assembly.Location), "CreateSignal.xml");
             doc =  LoadDocument(path);
             data =  BlockData.Create(csf2, doc.CreateNavigator().OuterXml);
             engine.DataList.Add(data);

@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using NationalInstruments.SignalExpress.Plugins;
+using NationalInstruments.SignalExpress.Plugins.StandaloneTests;
+using Xunit;
+
+namespace Plugins.Tests
+{
+    public class EventTests
+    {
+        private static List<string> VisibleTitles(EventViewer viewer)
+        {
+            return Priv.Get<SortedList<EventItem, EventItem>>(viewer, "m_VisibleEvents").Keys.Select(i => i.Title).ToList();
+        }
+
+        /// <summary>
+        /// The Event Viewer screen's Test adds six events, listed newest first and counted by
+        /// type; a second Test keeps the six look-alikes too.
+        /// </summary>
+        [Fact]
+        public void TestAddsSixEventsNewestFirstAndCountsThem()
+        {
+            Ui.Run(delegate
+            {
+                using (TestEventViewer form = new TestEventViewer())
+                {
+                    EventViewer viewer = Priv.Get<EventViewer>(form, "m_EventViewer");
+                    Priv.Click(form, "Test_Click");
+
+                    List<string> titles = VisibleTitles(viewer);
+                    Assert.Equal(6, titles.Count);
+                    Assert.Equal("Event yo", titles[0]);
+                    Assert.Equal("Crazy Warning", titles[5]);
+                    Assert.Equal("2 Information Messages", viewer.GetNumTypeString(EventType.mxwEventInfo));
+                    Assert.Equal("1 Warning", viewer.GetNumTypeString(EventType.mxwEventWarning));
+
+                    string all = (string)Priv.Call(viewer, "GetAllEventsClipboardText");
+                    Assert.True(all.IndexOf("Event yo") < all.IndexOf("Crazy Warning"));
+                    Assert.Contains("Lost some data", all);
+
+                    Priv.Click(form, "Test_Click");
+                    Assert.Equal(12, VisibleTitles(viewer).Count);
+                }
+            });
+        }
+
+        /// <summary>
+        /// The type filter shows only the chosen type and keeps the counts of all; a smaller log
+        /// drops the oldest events.
+        /// </summary>
+        [Fact]
+        public void FilterAndLogSizeKeepTheRightEvents()
+        {
+            Ui.Run(delegate
+            {
+                using (TestEventViewer form = new TestEventViewer())
+                {
+                    EventViewer viewer = Priv.Get<EventViewer>(form, "m_EventViewer");
+                    Priv.Click(form, "Test_Click");
+
+                    viewer.ViewOnly = EventType.mxwEventWarning | EventType.mxwEventDataLoss;
+                    Assert.Equal(new[] { "Some Data was Lost", "Crazy Warning" }, VisibleTitles(viewer));
+                    Assert.Equal("2 Information Messages", viewer.GetNumTypeString(EventType.mxwEventInfo));
+
+                    viewer.ViewOnly = (EventType)(-1);
+                    viewer.LogSize = 2;
+                    Assert.Equal(new[] { "Event yo", "More info" }, VisibleTitles(viewer));
+                }
+            });
+        }
+
+        /// <summary>
+        /// The Error View's Demo1 counts its entries by type, and a toggle hides the entries of its
+        /// type.
+        /// </summary>
+        [Fact]
+        public void ErrorViewDemoCountsAndFiltersEntries()
+        {
+            Ui.Run(delegate
+            {
+                using (ErrorViewDlg dlg = new ErrorViewDlg())
+                {
+                    Priv.Set(dlg, "Debug", true);
+                    dlg.Show();
+                    Priv.Click(dlg, "m_Demo1_Click");
+                    ErrorView view = dlg.ErrorView;
+                    ToolStripButton errors = Priv.Get<ToolStripButton>(view, "m_Errors");
+                    ToolStripButton warnings = Priv.Get<ToolStripButton>(view, "m_Warnings");
+                    ToolStripButton messages = Priv.Get<ToolStripButton>(view, "m_Information");
+                    Assert.Equal("1 Error", errors.Text);
+                    Assert.Equal("1 Warning", warnings.Text);
+                    Assert.Equal("2 Messages", messages.Text);
+
+                    warnings.PerformClick();
+                    List<HiddenTreeNode> hidden = Priv.Get<List<TreeNode>>(view, "m_AllNodes").Cast<HiddenTreeNode>().Where(n => n.Hidden).ToList();
+                    Assert.Equal(new[] { "Crazy Warning" }, hidden.Select(n => ((EventItem)n.Tag).Title));
+                }
+            });
+        }
+    }
+}

@@ -1,0 +1,132 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using NationalInstruments.SignalExpress.Plugins.ProjectAnalyzer;
+using NationalInstruments.SignalExpress.Plugins.StandaloneTests;
+using Xunit;
+
+namespace Plugins.Tests
+{
+    public class RulesTests
+    {
+        /// <summary>
+        /// The Rules screen's button reads the two sample blocks; the default rules evaluated over
+        /// them find the flow and the amplitude, not the gain.
+        /// </summary>
+        [Fact]
+        public void RulesScreenEvaluatesDefaultRulesOverSampleBlocks()
+        {
+            List<string> met = Ui.Run(delegate
+            {
+                TestRules form = new TestRules();
+                try
+                {
+                    Priv.Click(form, "button1_Click");
+                    AnalyzerDebugView view = Priv.Get<AnalyzerDebugView>(form, "m_View");
+                    Assert.Equal(new[] { "IVI-Arb", "Create Signal" }, view.BlockData.Select(b => b.Name));
+
+                    Priv.Click(view, "showBlocksToolStripMenuItem_Click");
+                    TextBox text = Priv.Get<TextBox>(view, "m_TextBox");
+                    Assert.Contains("Amplitude", text.Text);
+                    Assert.Contains("Gain", text.Text);
+
+                    return Evaluate(view.BlockData, RulesManager.Mgr.DefaultRules);
+                }
+                finally
+                {
+                    form.Dispose();
+                }
+            });
+            Assert.Contains("FLOW_ARB_SIGNAL", met);
+            Assert.Contains("SIGNAL_AMPLITUDE", met);
+            Assert.DoesNotContain("ARB_GAIN", met);
+        }
+
+        /// <summary>
+        /// Rules typed into the view are added by Add Rule and take part in the next evaluation;
+        /// text that does not parse adds nothing.
+        /// </summary>
+        [Fact]
+        public void AddRuleParsesTypedRulesAndIgnoresBrokenText()
+        {
+            Ui.Run(delegate
+            {
+                TestRules form = new TestRules();
+                try
+                {
+                    Priv.Click(form, "button1_Click");
+                    AnalyzerDebugView view = Priv.Get<AnalyzerDebugView>(form, "m_View");
+                    TextBox text = Priv.Get<TextBox>(view, "m_TextBox");
+                    int before = RulesManager.Mgr.DefaultRules.Count;
+
+                    text.Text = "<RULESET><RULE";
+                    Priv.Click(view, "showRulesToolStripMenuItem_Click");
+                    Assert.Equal(before, RulesManager.Mgr.DefaultRules.Count);
+
+                    text.Text = Ruleset("GAIN_AT_LEAST_ONE", "arb.gain", "GREATER", "0.5")
+                        .Replace("</RULESET>", Rule("GAIN_ABOVE_TEN", "arb.gain", "GREATER", "10") + "</RULESET>");
+                    Priv.Click(view, "showRulesToolStripMenuItem_Click");
+                    List<AnalyzerRule> added = RulesManager.Mgr.DefaultRules.Skip(before).ToList();
+                    RulesManager.Mgr.DefaultRules.RemoveRange(before, added.Count);
+
+                    Assert.Equal(new[] { "GAIN_AT_LEAST_ONE", "GAIN_ABOVE_TEN" }, added.Select(r => r.ID));
+                    Assert.Equal(new[] { "GAIN_AT_LEAST_ONE" }, Evaluate(view.BlockData, added));
+                }
+                finally
+                {
+                    form.Dispose();
+                }
+            });
+        }
+
+        /// <summary>
+        /// Each comparison operator of the grammar decides on the block's value: gain 1 against
+        /// the values around it.
+        /// </summary>
+        [Theory]
+        [InlineData("GREATER", "0.5", true)]
+        [InlineData("GREATER", "1", false)]
+        [InlineData("EQUAL", "1", true)]
+        [InlineData("NOT_EQUAL", "1", false)]
+        public void ComparisonOperatorsDecideOnBlockValues(string op, string value, bool expected)
+        {
+            Ui.Run(delegate
+            {
+                TestRules form = new TestRules();
+                try
+                {
+                    Priv.Click(form, "button1_Click");
+                    AnalyzerDebugView view = Priv.Get<AnalyzerDebugView>(form, "m_View");
+                    List<AnalyzerRule> rules = new RulesReader(Ruleset("R", "arb.gain", op, value)).Parse();
+                    Assert.Equal(expected, Evaluate(view.BlockData, rules).Contains("R"));
+                }
+                finally
+                {
+                    form.Dispose();
+                }
+            });
+        }
+
+        private static List<string> Evaluate(List<BlockData> blocks, List<AnalyzerRule> rules)
+        {
+            RulesEngine engine = new RulesEngine();
+            engine.Rules.AddRange(rules);
+            engine.DataList.AddRange(blocks);
+            return engine.Eval().Select(b => b.Rule.ID).ToList();
+        }
+
+        private static string Ruleset(string id, string variable, string op, string value)
+        {
+            return "<RULESET><BLOCK alias=\"ARB\" type=\"{E4183DB7-DABB-47c5-AD80-06CEE3A4E09B}\">"
+                + "<PARAM alias=\"gain\" paramID=\"//LvVariant/Cluster/DBL[Name='Gain']/Val\" type=\"number\"></PARAM></BLOCK>"
+                + Rule(id, variable, op, value) + "</RULESET>";
+        }
+
+        private static string Rule(string id, string variable, string op, string value)
+        {
+            return "<RULE compare=\"true\" id=\"" + id + "\"><NAME>" + id + "</NAME><SEVERITY>Warning</SEVERITY>"
+                + "<DESCRIPTION>test</DESCRIPTION><DEFINE class=\"ARB\" name=\"arb\"></DEFINE>"
+                + "<OPERATOR type=\"" + op + "\"><VAR>" + variable + "</VAR><VALUE type=\"number\">" + value + "</VALUE></OPERATOR></RULE>";
+        }
+    }
+}
