@@ -58,6 +58,37 @@ namespace Plugins.Tests
         }
 
         /// <summary>
+        /// Demo lists the flat channels beside the merge cases: a bag merged into one of the same
+        /// name adds no row of its own, a bag that matches nothing is added on its own, and the rows
+        /// come in logical order.
+        /// </summary>
+        [Fact]
+        public void DemoMergesBagsOfTheSameName()
+        {
+            Ui.Run(delegate
+            {
+                using (TestForm form = new TestForm())
+                {
+                    form.Show();
+                    Priv.Click(form, "m_ChannelsButton_Click");
+                    mxwDataGrid grid = Priv.Get<ChannelView>(form, "m_ChannelView").HWTable.DataGrid;
+                    List<string> top = Names(grid);
+                    Assert.Equal(990 + 7, top.Count);
+                    Assert.Single(top, "TestMerge");
+                    Assert.Single(top, "TestMerge_NoMerge");
+
+                    TreeGridNode merged = grid.GetNodeForRow(top.IndexOf("TestMerge"));
+                    Assert.Empty(merged.Nodes);
+                    TreeGridNode dev9 = grid.GetNodeForRow(top.IndexOf("Dev9"));
+                    dev9.Expand();
+                    Assert.Equal(2, dev9.Nodes.Count);
+                    Assert.True(top.IndexOf("Dev2/ai9") < top.IndexOf("Dev2/ai10"));
+                    Assert.True(top.IndexOf("Dev2/ai99") < top.IndexOf("Dev2/ai100"));
+                }
+            });
+        }
+
+        /// <summary>
         /// View By groups the channels under a row per value of the chosen column, and choosing it
         /// again ungroups them.
         /// </summary>
