@@ -134,6 +134,23 @@ namespace Plugins.Tests
             });
         }
 
+        /// <summary>
+        /// Settings that cannot be read are reported to the message sink, and the view keeps the
+        /// settings it had.
+        /// </summary>
+        [Fact]
+        public void UnreadableSettingsAreReportedAndIgnored()
+        {
+            WithViewer("gauge", 1, 0, delegate(TestViewers form, DataView viewer, List<mxwData> signals)
+            {
+                DataViewInfo info = viewer.Info;
+                int reported = Ui.DebugFails.Count;
+                viewer.Deserialize(new byte[] { 1, 2, 3 }, false);
+                Assert.Equal(reported + 1, Ui.DebugFails.Count);
+                Assert.Same(info, viewer.Info);
+            });
+        }
+
         private static void SetFormat(DataView viewer, int type, int digits, string title)
         {
             using (PropertyDlg dlg = new PropertyDlg(viewer))
