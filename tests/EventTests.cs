@@ -17,7 +17,8 @@ namespace Plugins.Tests
 
         /// <summary>
         /// The Event Viewer screen's Test adds six events, listed newest first and counted by
-        /// type; a second Test keeps the six look-alikes too.
+        /// type; a second Test keeps the six look-alikes too, as two equal events are both kept;
+        /// the selected event copies with its details.
         /// </summary>
         [Fact]
         public void TestAddsSixEventsNewestFirstAndCountsThem()
@@ -26,6 +27,7 @@ namespace Plugins.Tests
             {
                 using (TestEventViewer form = new TestEventViewer())
                 {
+                    form.Show();
                     EventViewer viewer = Priv.Get<EventViewer>(form, "m_EventViewer");
                     Priv.Click(form, "Test_Click");
 
@@ -42,6 +44,17 @@ namespace Plugins.Tests
 
                     Priv.Click(form, "Test_Click");
                     Assert.Equal(12, VisibleTitles(viewer).Count);
+                    List<EventItem> twins = new List<EventItem>();
+                    for (int i = 0; i < 2; i++)
+                        twins.Add(new EventItem(99, 0, EventType.mxwEventError, "now", "DAQ", "Twin", "Same details", MsgType.mxwMsgTypeTextString));
+                    viewer.AddEvents(twins);
+                    Assert.Equal(2, VisibleTitles(viewer).Count(t => t == "Twin"));
+
+                    Priv.Get<ListView>(viewer, "m_ListView").SelectedIndices.Add(0);
+                    Assert.Equal("Twin", viewer.SelectedItem.Title);
+                    string selected = viewer.SelectedItem.GetClipboardText(true);
+                    Assert.Contains("Twin", selected);
+                    Assert.Contains("Same details", selected);
                 }
             });
         }

@@ -48,8 +48,9 @@ namespace Plugins.Tests
         }
 
         /// <summary>
-        /// Add My Step shows the folders of the existing steps and gives the chosen folder's path;
-        /// Manage My Steps gives its steps back with their folders, after a rename and a delete.
+        /// Add My Step shows the folders of the existing steps and gives the chosen or new folder's
+        /// path; Manage My Steps gives its steps back with their folders after a rename, a delete,
+        /// a move and the delete of a folder with a step in it.
         /// </summary>
         [Fact]
         public void MyStepDialogsKeepFolderStructure()
@@ -71,6 +72,9 @@ namespace Plugins.Tests
                     TreeNode fast = palette.Nodes[0].Nodes[0].Nodes[0];
                     palette.SelectedNode = fast;
                     Assert.Equal("Scopes\\Fast", add.StepPath);
+                    Priv.Click(add, "m_NewFolder_Click");
+                    palette.SelectedNode.EndEdit(false);
+                    Assert.Equal("Scopes\\Fast\\New Folder", add.StepPath);
                 }
 
                 foreach (MyStepTreeItem item in items)
@@ -87,6 +91,13 @@ namespace Plugins.Tests
                     Priv.Click(manage, "m_Delete_Click");
                     Assert.Equal(new[] { "Probes\\Fast/Fast", "Probes/Slow" }, manage.Items.Select(i => i.StepPath + "/" + i.StepName));
                     Assert.Equal(items[0].ID, manage.Items[0].ID);
+
+                    TreeNode slow = scopes.Nodes.Cast<TreeNode>().Single(n => n.Text == "Slow");
+                    slow.Remove();
+                    palette.Nodes[0].Nodes.Add(slow);
+                    palette.SelectedNode = scopes;
+                    Priv.Click(manage, "m_Delete_Click");
+                    Assert.Equal(new[] { "/Slow" }, manage.Items.Select(i => i.StepPath + "/" + i.StepName));
                 }
             });
         }

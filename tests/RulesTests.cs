@@ -44,7 +44,8 @@ namespace Plugins.Tests
 
         /// <summary>
         /// Rules typed into the view are added by Add Rule and take part in the next evaluation;
-        /// text that does not parse adds nothing.
+        /// text that does not parse adds nothing, and an unknown operator is reported to the
+        /// message sink.
         /// </summary>
         [Fact]
         public void AddRuleParsesTypedRulesAndIgnoresBrokenText()
@@ -62,6 +63,12 @@ namespace Plugins.Tests
                     text.Text = "<RULESET><RULE";
                     Priv.Click(view, "showRulesToolStripMenuItem_Click");
                     Assert.Equal(before, RulesManager.Mgr.DefaultRules.Count);
+
+                    int reported = Ui.DebugFails.Count;
+                    text.Text = Ruleset("BIGGER_GAIN", "arb.gain", "BIGGER", "1");
+                    Priv.Click(view, "showRulesToolStripMenuItem_Click");
+                    Assert.Contains(Ui.DebugFails.Skip(reported), e => e.Message.Contains("BIGGER"));
+                    RulesManager.Mgr.DefaultRules.RemoveRange(before, RulesManager.Mgr.DefaultRules.Count - before);
 
                     text.Text = Ruleset("GAIN_AT_LEAST_ONE", "arb.gain", "GREATER", "0.5")
                         .Replace("</RULESET>", Rule("GAIN_ABOVE_TEN", "arb.gain", "GREATER", "10") + "</RULESET>");
