@@ -10,8 +10,9 @@ namespace Plugins.Tests
     public class RulesTests
     {
         /// <summary>
-        /// The Rules screen's button reads the two sample blocks; the default rules evaluated over
-        /// them find the flow and the amplitude, not the gain.
+        /// The Rules screen's button reads the two sample blocks, which Show Blocks and Write Debug
+        /// Info give out; the default rules evaluated over them find the flow and the amplitude,
+        /// not the gain.
         /// </summary>
         [Fact]
         public void RulesScreenEvaluatesDefaultRulesOverSampleBlocks()
@@ -29,6 +30,14 @@ namespace Plugins.Tests
                     TextBox text = Priv.Get<TextBox>(view, "m_TextBox");
                     Assert.Contains("Amplitude", text.Text);
                     Assert.Contains("Gain", text.Text);
+
+                    Priv.Click(view, "writeDebugInfoToolStripMenuItem_Click");
+                    foreach (BlockData data in view.BlockData)
+                    {
+                        string keys = System.IO.Path.Combine(System.IO.Path.GetTempPath(), data.Name + data.Type + "-keys.xml");
+                        Assert.True(System.IO.File.Exists(System.IO.Path.Combine(System.IO.Path.GetTempPath(), data.Name + data.Type + "-data.xml")));
+                        Assert.Contains(System.IO.File.ReadAllLines(keys), l => l.Contains("\t"));
+                    }
 
                     return Evaluate(view.BlockData, RulesManager.Mgr.DefaultRules);
                 }
