@@ -795,15 +795,8 @@ namespace NationalInstruments.SignalExpress.Plugins
 
             if (m_ListView.Columns.Count > 0)
             {
-                // The title column is last and is stretched across the remaining width. The width
-                // is worked out here, because a list in virtual mode cannot be measured by
-                // AutoResizeColumn on every platform.
-                int width = m_ListView.ClientSize.Width;
-                for (int i = 0; i < m_ListView.Columns.Count - 1; i++)
-                {
-                    width -= m_ListView.Columns[i].Width;
-                }
-                m_ListView.Columns[m_ListView.Columns.Count - 1].Width = Math.Max(width, 50);
+                // The title column is last, so it is stretched across the remaining width.
+                Helpers.FillLastColumn(m_ListView);
             }
 
             if (m_SummaryView.Columns.Count > 0)

@@ -119,15 +119,7 @@ namespace NationalInstruments.SignalExpress.Plugins
 
             if (m_ListView.Columns.Count > 0)
             {
-                // The last column fills the remaining width of the list. The width is worked out
-                // here, because a list in virtual mode cannot be measured by AutoResizeColumn on
-                // every platform.
-                int width = m_ListView.ClientSize.Width;
-                for (int i = 0; i < m_ListView.Columns.Count - 1; i++)
-                {
-                    width -= m_ListView.Columns[i].Width;
-                }
-                m_ListView.Columns[m_ListView.Columns.Count - 1].Width = Math.Max(width, 50);
+                Helpers.FillLastColumn(m_ListView);
              }
          }
 

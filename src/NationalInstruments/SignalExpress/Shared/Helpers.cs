@@ -216,5 +216,20 @@ namespace NationalInstruments.SignalExpress.Shared
             form.Location = new Point(bounds.Left + (bounds.Width - form.Width) / 2,
                 bounds.Top + (bounds.Height - form.Height) / 2);
         }
+
+        /// <summary>
+        /// Stretches the list's last column across the width the other columns leave. The width
+        /// is worked out here, because a list in virtual mode cannot be measured by
+        /// AutoResizeColumn on every platform.
+        /// </summary>
+        public static void FillLastColumn(ListView list)
+        {
+            int width = list.ClientSize.Width;
+            for (int i = 0; i < list.Columns.Count - 1; i++)
+            {
+                width -= list.Columns[i].Width;
+            }
+            list.Columns[list.Columns.Count - 1].Width = Math.Max(width, 50);
+        }
     }
 }
