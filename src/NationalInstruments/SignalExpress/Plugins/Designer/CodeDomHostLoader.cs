@@ -135,10 +135,8 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
                     if (pd.SerializationVisibility == DesignerSerializationVisibility.Content)
                     {
                         object value = pd.GetValue(obj);
-                        if (value is IList)
-                            members.Add(new KeyValuePair<PropertyDescriptor, MemberKind>(pd, MemberKind.Collection));
-                        else if (value != null)
-                            members.Add(new KeyValuePair<PropertyDescriptor, MemberKind>(pd, MemberKind.Content));
+                        if (value != null)
+                            members.Add(new KeyValuePair<PropertyDescriptor, MemberKind>(pd, KindOf(pd, value)));
                     }
                     else if (!pd.IsReadOnly && pd.ShouldSerializeValue(obj)
                         && pd.Converter.CanConvertTo(typeof(string)) && pd.Converter.CanConvertFrom(typeof(string)))
@@ -152,6 +150,17 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
                 }
             }
             return members;
+        }
+
+        /// <summary>
+        /// How a member's value is kept: content properties by their own members, lists item by
+        /// item, all others as text.
+        /// </summary>
+        private static MemberKind KindOf(PropertyDescriptor pd, object value)
+        {
+            if (pd.SerializationVisibility != DesignerSerializationVisibility.Content)
+                return MemberKind.Value;
+            return value is IList ? MemberKind.Collection : MemberKind.Content;
         }
 
         #endregion
@@ -370,10 +379,7 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
                     }
                     else
                     {
-                        object memberValue = member.GetValue(value);
-                        WriteMember(writer, value, member,
-                            member.SerializationVisibility != DesignerSerializationVisibility.Content ? MemberKind.Value
-                            : memberValue is IList ? MemberKind.Collection : MemberKind.Content);
+                        WriteMember(writer, value, member, KindOf(member, member.GetValue(value)));
                     }
                     writer.WriteEndElement();
                 }
