@@ -122,10 +122,7 @@ namespace Plugins.Tests
         {
             WithDmmDemo(delegate(TestForm form, ChannelView view, mxwDataGrid grid)
             {
-                List<string> reported = new List<string>();
-                PropertySpecEventHandler handler = delegate(object sender, PropertySpecEventArgs e) { reported.Add(e.Property.Name + "=" + e.Value); };
-                typeof(DotNetObserver).GetEvent("SetValue", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .GetAddMethod(true).Invoke(view.HWTable.Observer, new object[] { handler });
+                List<string> reported = Priv.ReportedValues(view.HWTable.Observer);
 
                 DataGridViewRow row = grid.Rows[1];
                 PropertyBag bag = (PropertyBag)row.Tag;

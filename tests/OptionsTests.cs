@@ -28,10 +28,7 @@ namespace Plugins.Tests
                     PropertyBag logging = (PropertyBag)Priv.Get<PropertyGrid>(dlg, "m_PropertyGrid").SelectedObject;
                     Assert.Same(tree.SelectedNode.Tag, logging);
 
-                    List<string> reported = new List<string>();
-                    PropertySpecEventHandler handler = delegate(object sender, PropertySpecEventArgs e) { reported.Add(e.Property.Name + "=" + e.Value); };
-                    typeof(DotNetObserver).GetEvent("SetValue", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                        .GetAddMethod(true).Invoke(dlg.Observer, new object[] { handler });
+                    List<string> reported = Priv.ReportedValues(dlg.Observer);
 
                     TypeDescriptor.GetProperties(logging)["Logging Format"].SetValue(logging, "HWS");
                     Assert.Equal("HWS", logging["Logging Format"]);

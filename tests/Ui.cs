@@ -122,6 +122,18 @@ namespace Plugins.Tests
             throw new MissingMethodException(target.GetType().Name, method);
         }
 
+        /// <summary>
+        /// The "name=value" of each value the observer reports set, as the host hears of them.
+        /// </summary>
+        public static List<string> ReportedValues(DotNetObserver observer)
+        {
+            List<string> reported = new List<string>();
+            PropertySpecEventHandler handler = delegate(object sender, PropertySpecEventArgs e) { reported.Add(e.Property.Name + "=" + e.Value); };
+            typeof(DotNetObserver).GetEvent("SetValue", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .GetAddMethod(true).Invoke(observer, new object[] { handler });
+            return reported;
+        }
+
         public static void Set(object target, string property, object value)
         {
             target.GetType().GetProperty(property, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(target, value, null);
