@@ -53,8 +53,7 @@ namespace Plugins.Tests
 
         /// <summary>
         /// Rules typed into the view are added by Add Rule and take part in the next evaluation;
-        /// text that does not parse adds nothing, and an unknown operator is reported to the
-        /// message sink.
+        /// text that does not parse adds nothing.
         /// </summary>
         [Fact]
         public void AddRuleParsesTypedRulesAndIgnoresBrokenText()
@@ -73,12 +72,6 @@ namespace Plugins.Tests
                     Priv.Click(view, "showRulesToolStripMenuItem_Click");
                     Assert.Equal(before, RulesManager.Mgr.DefaultRules.Count);
 
-                    int reported = Ui.DebugFails.Count;
-                    text.Text = Ruleset("BIGGER_GAIN", "arb.gain", "BIGGER", "1");
-                    Priv.Click(view, "showRulesToolStripMenuItem_Click");
-                    Assert.Contains(Ui.DebugFails.Skip(reported), e => e.Message.Contains("BIGGER"));
-                    RulesManager.Mgr.DefaultRules.RemoveRange(before, RulesManager.Mgr.DefaultRules.Count - before);
-
                     text.Text = Ruleset("GAIN_AT_LEAST_ONE", "arb.gain", "GREATER", "0.5")
                         .Replace("</RULESET>", Rule("GAIN_ABOVE_TEN", "arb.gain", "GREATER", "10") + "</RULESET>");
                     Priv.Click(view, "showRulesToolStripMenuItem_Click");
@@ -93,6 +86,40 @@ namespace Plugins.Tests
                     form.Dispose();
                 }
             });
+        }
+
+        /// <summary>
+        /// A rule with an unknown operator is reported to the message sink and not added, so the
+        /// button evaluates the shipped rules again.
+        /// </summary>
+        [Fact]
+        public void RuleWithUnknownOperatorIsReportedAndNotEvaluated()
+        {
+            List<string> met = Ui.Run(delegate
+            {
+                TestRules form = new TestRules();
+                try
+                {
+                    Priv.Click(form, "button1_Click");
+                    AnalyzerDebugView view = Priv.Get<AnalyzerDebugView>(form, "m_View");
+                    int before = RulesManager.Mgr.DefaultRules.Count;
+                    int reported = Ui.DebugFails.Count;
+                    Priv.Get<TextBox>(view, "m_TextBox").Text = Ruleset("BIGGER_GAIN", "arb.gain", "BIGGER", "1");
+                    Priv.Click(view, "showRulesToolStripMenuItem_Click");
+                    Assert.Contains(Ui.DebugFails.Skip(reported), e => e.Message.Contains("BIGGER"));
+                    Assert.Equal(before, RulesManager.Mgr.DefaultRules.Count);
+
+                    Priv.Click(form, "button1_Click");
+                    return Evaluate(view.BlockData, RulesManager.Mgr.DefaultRules);
+                }
+                finally
+                {
+                    form.Dispose();
+                }
+            });
+            Assert.Contains("FLOW_ARB_SIGNAL", met);
+            Assert.Contains("SIGNAL_AMPLITUDE", met);
+            Assert.DoesNotContain("ARB_GAIN", met);
         }
 
         /// <summary>

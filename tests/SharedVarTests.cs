@@ -69,6 +69,48 @@ namespace Plugins.Tests
         }
 
         /// <summary>
+        /// A rate typed on a folder whose variables disagree, which the blank cell hands on as
+        /// text, reaches both variables, and the table stays enabled.
+        /// </summary>
+        [Fact]
+        public void RateTypedOnBlankFolderReachesItsVariables()
+        {
+            string a = Var("Line4", "Pressure", 1.0);
+            string b = Var("Line4", "Valve", 2.0);
+            TestForm form = null;
+            SharedVarChannelView table = null;
+            Ui.Run(delegate
+            {
+                SharedVarManager manager = SharedVarManager.GetManager(null);
+                manager.GetSharedVar("\\\\localhost\\Line4").SetAcquire(true);
+                manager.GetSharedVar(a).SetUpdateRate(0.5);
+                manager.GetSharedVar(b).SetUpdateRate(0.25);
+                form = new TestForm();
+                form.Show();
+                Priv.Click(form, "m_SharedVarViewItem_Click");
+                table = Priv.Get<ChannelView>(form, "m_ChannelView").SharedVarTable;
+                ((SharedVarInfo)table.Nodes[0].Tag).GetChildren();
+                table.Nodes[0].Expand();
+                try
+                {
+                    TreeGridNode folder = Child(table.Nodes[0], "Line4");
+                    Assert.Null(folder.Cells[3].Value);
+                    table.CurrentCell = folder.Cells[3];
+                    table.BeginEdit(true);
+                    folder.Cells[3].Value = "0.3";
+                    Assert.True(table.Enabled);
+                    Assert.Equal(0.3, table.Manager.GetSharedVar(a).UpdateRate);
+                    Assert.Equal(0.3, table.Manager.GetSharedVar(b).UpdateRate);
+                    Assert.Equal(0.3, folder.Cells[3].Value);
+                }
+                finally
+                {
+                    form.Dispose();
+                }
+            });
+        }
+
+        /// <summary>
         /// Acquire on a folder passes to its variables; a rate set on the folder reaches its
         /// acquiring variables, and a folder whose variables disagree stays without a rate. A folder
         /// of mixed variables keeps its Acquire.

@@ -360,7 +360,8 @@ namespace NationalInstruments.SignalExpress.Plugins
             }
             else if (column == s_UpdateRateColIndex)
             {
-                info.SetUpdateRate((double)value);
+                // A blank cell hands the typed text on as a string on some platforms.
+                info.SetUpdateRate(Convert.ToDouble(value));
                 DoSetUpdateRateCell(row, info);
             }
             // As in Reselect, a check box, which has no editing control, is not refreshed.

@@ -245,6 +245,8 @@ namespace NationalInstruments.SignalExpress.Plugins.ProjectAnalyzer
 					break;
 				default:
 					MessageSink.Sink.DebugFail(this, new Exception("Unknown operator: " + type));
+					// A rule with an operator it cannot build is not handed on to be evaluated.
+					m_Rules.Remove(m_Rule);
 					break;
 			}
 			postProcessOperand(or);
