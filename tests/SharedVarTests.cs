@@ -69,8 +69,8 @@ namespace Plugins.Tests
         }
 
         /// <summary>
-        /// A rate typed on a folder whose variables disagree, which the blank cell hands on as
-        /// text, reaches both variables, and the table stays enabled.
+        /// A rate typed into the blank cell of a folder whose variables disagree reaches both
+        /// variables, and the table stays enabled.
         /// </summary>
         [Fact]
         public void RateTypedOnBlankFolderReachesItsVariables()
@@ -97,7 +97,8 @@ namespace Plugins.Tests
                     Assert.Null(folder.Cells[3].Value);
                     table.CurrentCell = folder.Cells[3];
                     table.BeginEdit(true);
-                    folder.Cells[3].Value = "0.3";
+                    table.EditingControl.Text = "0.3";
+                    table.EndEdit();
                     Assert.True(table.Enabled);
                     Assert.Equal(0.3, table.Manager.GetSharedVar(a).UpdateRate);
                     Assert.Equal(0.3, table.Manager.GetSharedVar(b).UpdateRate);

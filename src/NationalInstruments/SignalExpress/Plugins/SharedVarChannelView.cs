@@ -208,6 +208,9 @@ namespace NationalInstruments.SignalExpress.Plugins
             m_UpdateRateColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             m_UpdateRateColumn.MinimumWidth = 100;
             m_UpdateRateColumn.ValueType = typeof(double);
+            // The rows' cells are made from the template, which some platforms do not give the
+            // column's type; a blank cell would then hand on the typed text unparsed.
+            m_UpdateRateColumn.CellTemplate.ValueType = typeof(double);
 
             this.ResumeLayout(false);
         }
@@ -360,8 +363,7 @@ namespace NationalInstruments.SignalExpress.Plugins
             }
             else if (column == s_UpdateRateColIndex)
             {
-                // A blank cell hands the typed text on as a string on some platforms.
-                info.SetUpdateRate(Convert.ToDouble(value));
+                info.SetUpdateRate((double)value);
                 DoSetUpdateRateCell(row, info);
             }
             // As in Reselect, a check box, which has no editing control, is not refreshed.
