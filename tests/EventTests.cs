@@ -60,6 +60,65 @@ namespace Plugins.Tests
         }
 
         /// <summary>
+        /// Unticking a title in the summary hides its events, and ticking it shows them again.
+        /// </summary>
+        [Fact]
+        public void SummaryCheckBoxHidesAndShowsItsTitle()
+        {
+            TestEventViewer form = null;
+            EventViewer viewer = null;
+            Func<ListViewItem> important = () => Priv.Get<ListView>(viewer, "m_SummaryView").Items.Cast<ListViewItem>().Single(i => i.SubItems[1].Text == "Important Info!");
+            Ui.Run(delegate
+            {
+                form = new TestEventViewer();
+                form.Show();
+                viewer = Priv.Get<EventViewer>(form, "m_EventViewer");
+                Priv.Click(form, "Test_Click");
+                Priv.Click(form, "showHideSummaryToolStripMenuItem_Click");
+                important().Checked = false;
+            });
+            Ui.Pump();
+            try
+            {
+                Ui.Run(delegate
+                {
+                    Assert.DoesNotContain("Important Info!", VisibleTitles(viewer));
+                    Assert.Equal(5, VisibleTitles(viewer).Count);
+                    Assert.False(important().Checked);
+                    important().Checked = true;
+                });
+                Ui.Pump();
+                Ui.Run(delegate { Assert.Contains("Important Info!", VisibleTitles(viewer)); });
+            }
+            finally
+            {
+                Ui.Run(delegate { form.Dispose(); });
+            }
+        }
+
+        /// <summary>
+        /// Copy All puts each value under its own column heading, the details last.
+        /// </summary>
+        [Fact]
+        public void CopyAllRowsFollowTheColumns()
+        {
+            Ui.Run(delegate
+            {
+                using (TestEventViewer form = new TestEventViewer())
+                {
+                    EventViewer viewer = Priv.Get<EventViewer>(form, "m_EventViewer");
+                    Priv.Click(form, "Test_Click");
+                    string[] lines = ((string)Priv.Call(viewer, "GetAllEventsClipboardText")).Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                    List<string> header = lines[0].Split('\t').ToList();
+                    string[] warning = lines.Single(l => l.Contains("Crazy Warning")).Split('\t');
+                    Assert.Equal("Warning", warning[header.IndexOf("Type")]);
+                    Assert.Equal("Crazy Warning", warning[header.IndexOf("Title")]);
+                    Assert.StartsWith("This is a long details string.", warning[header.IndexOf("Details")]);
+                }
+            });
+        }
+
+        /// <summary>
         /// The type filter shows only the chosen type and keeps the counts of all; a smaller log
         /// drops the oldest events.
         /// </summary>

@@ -130,16 +130,17 @@ namespace NationalInstruments.SignalExpress.Plugins
 
         public static String GetTabbedClipboardHeader()
         {
-            String theStr = Properties.Resources.IDS_EVENT_TITLE + "\t";
-            theStr += Properties.Resources.IDS_EVENT_TYPE + "\t";
+            String theStr = Properties.Resources.IDS_EVENT_TYPE + "\t";
             theStr += Properties.Resources.IDS_EVENT_TIME + "\t";
             theStr += Properties.Resources.IDS_EVENT_SOURCE + "\t";
+            theStr += Properties.Resources.IDS_EVENT_TITLE + "\t";
             theStr += Properties.Resources.IDS_EVENT_DETAILS + "\t\r\n";
             return theStr;
         }
 
         /// <summary>
-        /// Tabbed output is one row matching GetTabbedClipboardHeader's five columns. Tabs and line
+        /// Tabbed output is one row in the event viewer's column order (type, time, source, title),
+        /// then the details, as in GetTabbedClipboardHeader's five columns. Tabs and line
         /// breaks in text details become spaces so the row stays intact; non-text details get a
         /// placeholder.
         /// </summary>
@@ -149,10 +150,10 @@ namespace NationalInstruments.SignalExpress.Plugins
 
             if (tabbed)
             {
-                theStr = this.Title + "\t";
-                theStr += this.EventTypeAsString() + "\t";
+                theStr = this.EventTypeAsString() + "\t";
                 theStr += this.Timestamp + "\t";
                 theStr += this.SourceItem.Name + "\t";
+                theStr += this.Title + "\t";
                 if (this.MsgType == MsgType.mxwMsgTypeTextString)
                 {
                     theStr += this.Details.Replace('\t', ' ').Replace('\r', ' ').Replace('\n', ' ');

@@ -1053,8 +1053,9 @@ namespace NationalInstruments.SignalExpress.Plugins
             {
                 this.m_SummaryListVisible[title] = visible;
 
-                // Only refresh the view if different than the current view.
-                RefreshView();
+                // Only refresh the view if different than the current view. RefreshView rebuilds
+                // the summary list, so it runs once the list has finished checking the item.
+                BeginInvoke(new Func(RefreshView));
             }
         }
         #endregion
