@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.Linq;
 using System.Windows.Forms;
+using System.Windows.Forms.Design;
 using NationalInstruments.SignalExpress.Plugins;
 using NationalInstruments.SignalExpress.Plugins.Designer;
 using NationalInstruments.SignalExpress.Plugins.Designer.Components;
@@ -119,6 +120,157 @@ namespace Plugins.Tests
                 Assert.Null(copy[0]);
                 Assert.Same(knob.BoundParameters[0], copy[1]);
             });
+        }
+
+        /// <summary>
+        /// Two dropped controls are named in the generated code by the names the designer gave
+        /// them: their fields, their creation and their settings.
+        /// </summary>
+        [Fact]
+        public void CodeNamesEachControlsField()
+        {
+            WithDesigner(delegate(TestDesigner form, DesignerView view)
+            {
+                DropKnob(view, new Point(10, 10));
+                DropKnob(view, new Point(150, 10));
+                string code = ((CodeDomHostLoader)((HostSurface)view.HostSurfaceMgr.ActiveDesignSurface).Loader).GetCode();
+                Assert.Contains("Knob knob1;", code);
+                Assert.Contains("this.knob2 = new", code);
+                Assert.Contains("this.knob2.Location = new System.Drawing.Point(150, 10);", code);
+            });
+        }
+
+        /// <summary>
+        /// Add in the Bound Parameters editor, then Cancel in the parameter picker, leaves the
+        /// editor open with its list as it was.
+        /// </summary>
+        [Fact]
+        public void CancelledPickerAddsNoBinding()
+        {
+            WithDesigner(delegate(TestDesigner form, DesignerView view)
+            {
+                Knob knob = DropKnob(view, new Point(10, 10));
+                EditorContext context = new EditorContext(knob, TypeDescriptor.GetProperties(knob)["BoundParameters"]);
+                UITypeEditor editor = (UITypeEditor)context.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
+                int listed = -1;
+                bool open = false;
+                Exception error = null;
+                form.BeginInvoke((MethodInvoker)delegate
+                {
+                    Form dialog = context.Shown.Last();
+                    try
+                    {
+                        form.BeginInvoke((MethodInvoker)delegate { context.Shown.OfType<TreeSelector>().Single().DialogResult = DialogResult.Cancel; });
+                        dialog.Controls.Cast<Control>().SelectMany(Descendants).OfType<Button>().Single(b => b.Text == "Add").PerformClick();
+                        listed = dialog.Controls.Cast<Control>().SelectMany(Descendants).OfType<ListBox>().Single().Items.Count;
+                        open = dialog.Visible;
+                    }
+                    catch (Exception e)
+                    {
+                        error = e;
+                    }
+                    dialog.DialogResult = DialogResult.Cancel;
+                });
+                editor.EditValue(context, context, knob.BoundParameters);
+                Assert.Null(error);
+                Assert.True(open);
+                Assert.Equal(0, listed);
+                Assert.Empty(knob.BoundParameters);
+            });
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
+        {
+            yield return control;
+            foreach (Control child in control.Controls)
+                foreach (Control descendant in Descendants(child))
+                    yield return descendant;
+        }
+
+        /// <summary>
+        /// The grid's part in editing a control's property: the control and the property, the
+        /// surface's services, and dialogs shown modally.
+        /// </summary>
+        private class EditorContext : ITypeDescriptorContext, IWindowsFormsEditorService
+        {
+            private readonly Control m_Control;
+            public readonly System.Collections.Generic.List<Form> Shown = new System.Collections.Generic.List<Form>();
+
+            public EditorContext(Control control, PropertyDescriptor property)
+            {
+                m_Control = control;
+                PropertyDescriptor = property;
+            }
+
+            public IContainer Container { get { return m_Control.Site.Container; } }
+            public object Instance { get { return m_Control; } }
+            public PropertyDescriptor PropertyDescriptor { get; private set; }
+            public bool OnComponentChanging() { return true; }
+            public void OnComponentChanged() { }
+
+            public object GetService(Type serviceType)
+            {
+                return serviceType == typeof(IWindowsFormsEditorService) ? this : m_Control.Site.GetService(serviceType);
+            }
+
+            public DialogResult ShowDialog(Form dialog)
+            {
+                Shown.Add(dialog);
+                try
+                {
+                    return dialog.ShowDialog();
+                }
+                finally
+                {
+                    Shown.Remove(dialog);
+                }
+            }
+
+            public void CloseDropDown() { }
+            public void DropDownControl(Control control) { }
+        }
+
+        /// <summary>
+        /// A mouse drag of a control that the platform ends without a drop on the operator
+        /// interface still ends the move, so a later change in the grid is undone on its own.
+        /// </summary>
+        [Fact]
+        public void MouseDragWithoutDropEndsTheMove()
+        {
+            WithDesigner(delegate(TestDesigner form, DesignerView view)
+            {
+                Knob knob = DropKnob(view, new Point(30, 20));
+                MouseDrag(knob, new Point(10, 10), new Point(40, 40));
+                Assert.False(Host(view).InTransaction);
+
+                PropertyDescriptor maximum = TypeDescriptor.GetProperties(knob)["Maximum"];
+                maximum.SetValue(knob, 8.0);
+                view.Undo();
+                Assert.Equal(10.0, knob.Range.Maximum);
+                Assert.Equal(new Point(30, 20), knob.Location);
+                view.Redo();
+                Assert.Equal(8.0, knob.Range.Maximum);
+            });
+        }
+
+        /// <summary>
+        /// Presses the mouse on the control and moves it, as the platform hands these to the
+        /// control's designer; the release is queued for the drag that the move starts.
+        /// </summary>
+        private static void MouseDrag(Control control, Point from, Point to)
+        {
+            IWindowTarget target = control.WindowTarget;
+            Message down = Message.Create(control.Handle, 0x201, (IntPtr)1, (IntPtr)(from.Y << 16 | from.X));
+            target.OnMessage(ref down);
+            Type xplat = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI");
+            Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+            xplat.GetMethod("PostMessage", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null)
+                .Invoke(null, new object[] { control.Handle, Enum.ToObject(msg, 0x202), IntPtr.Zero, (IntPtr)(to.Y << 16 | to.X) });
+            foreach (Point p in new[] { from, to })
+            {
+                Message move = Message.Create(control.Handle, 0x200, (IntPtr)1, (IntPtr)(p.Y << 16 | p.X));
+                target.OnMessage(ref move);
+            }
         }
 
         /// <summary>

@@ -79,14 +79,14 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
 
             foreach (Control child in Children(root))
             {
-                CodeFieldReferenceExpression field = new CodeFieldReferenceExpression(self, child.Name);
-                type.Members.Add(new CodeMemberField(child.GetType(), child.Name));
+                CodeFieldReferenceExpression field = new CodeFieldReferenceExpression(self, NameOf(child));
+                type.Members.Add(new CodeMemberField(child.GetType(), NameOf(child)));
                 init.Statements.Add(new CodeAssignStatement(field, new CodeObjectCreateExpression(child.GetType())));
             }
             foreach (Control child in Children(root))
             {
-                CodeFieldReferenceExpression field = new CodeFieldReferenceExpression(self, child.Name);
-                init.Statements.Add(new CodeCommentStatement(child.Name));
+                CodeFieldReferenceExpression field = new CodeFieldReferenceExpression(self, NameOf(child));
+                init.Statements.Add(new CodeCommentStatement(NameOf(child)));
                 EmitObject(field, child, init.Statements);
                 init.Statements.Add(new CodeMethodInvokeExpression(new CodePropertyReferenceExpression(self, "Controls"), "Add", field));
             }
@@ -108,6 +108,14 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
             Value,
             Content,
             Collection,
+        }
+
+        /// <summary>
+        /// The control's name, which some platforms keep only in its site.
+        /// </summary>
+        private static string NameOf(Control control)
+        {
+            return control.Name.Length == 0 && control.Site != null ? control.Site.Name : control.Name;
         }
 
         private static IEnumerable<Control> Children(Control root)
@@ -187,7 +195,7 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
         {
             writer.WriteStartElement("Component");
             writer.WriteAttributeString("Type", control.GetType().AssemblyQualifiedName);
-            writer.WriteAttributeString("Name", control.Name);
+            writer.WriteAttributeString("Name", NameOf(control));
             WriteObject(writer, control);
             writer.WriteEndElement();
         }

@@ -65,6 +65,21 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
         }
 
         /// <summary>
+        /// Where the form lists what CreateInstance returned even when it is null, as when a
+        /// subclass's picker was cancelled, that item, the one without text, is taken out as soon
+        /// as the list shows it, so a cancelled Add leaves the list as it was.
+        /// </summary>
+        private void List_Invalidated(object sender, InvalidateEventArgs e)
+        {
+            ListBox list = (ListBox)sender;
+            for (int i = list.Items.Count - 1; i >= 0; i--)
+            {
+                if (GetDisplayText(null) == list.GetItemText(list.Items[i]))
+                    list.Items.RemoveAt(i);
+            }
+        }
+
+        /// <summary>
         /// The buttons are known by name, or by text where the form does not name them.
         /// </summary>
         private void FindParts(Control parent)
@@ -79,6 +94,8 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
                     m_DownButton = control;
                 else if (control is Button && (control.Name == "removeButton" || control.Text == "Remove"))
                     control.Click += new EventHandler(OnRemoveClick);
+                else if (control is ListBox)
+                    control.Invalidated += new InvalidateEventHandler(List_Invalidated);
                 else
                     FindParts(control);
             }

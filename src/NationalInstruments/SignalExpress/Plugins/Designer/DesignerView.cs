@@ -125,14 +125,15 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
         }
 
         /// <summary>
-        /// Creates the dropped tool through the root designer, then moves it to the drop point.
+        /// Creates the dropped tool through the root designer, then moves it to the drop point. A
+        /// control moved with the mouse is dropped here too, and its designer places it.
         /// </summary>
         private void UserControl_DragDrop(object sender, DragEventArgs e)
         {
             IDesignerHost host = (IDesignerHost)Surface.GetService(typeof(IDesignerHost));
             IToolboxService toolbox = (IToolboxService)Surface.GetService(typeof(IToolboxService));
             IToolboxUser root = host.GetDesigner(host.RootComponent) as IToolboxUser;
-            ToolboxItem item = toolbox == null ? null : toolbox.DeserializeToolboxItem(e.Data, host);
+            ToolboxItem item = toolbox == null || !e.Data.GetDataPresent(typeof(ToolboxItem)) ? null : toolbox.DeserializeToolboxItem(e.Data, host);
             if (root == null || item == null)
                 return;
             root.ToolPicked(item);
@@ -196,14 +197,20 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
             ShowHost(m_HostSurfaceMgr.GetNewHost(state));
         }
 
+        /// <summary>
+        /// The surface is repainted after an undo or redo, as some platforms leave the selection
+        /// frame of a moved control where it was.
+        /// </summary>
         public void Undo()
         {
             ((UndoEngineImpl)Surface.GetService(typeof(UndoEngine))).DoUndo();
+            Surface.UserControl.Refresh();
         }
 
         public void Redo()
         {
             ((UndoEngineImpl)Surface.GetService(typeof(UndoEngine))).DoRedo();
+            Surface.UserControl.Refresh();
         }
 
         /// <summary>

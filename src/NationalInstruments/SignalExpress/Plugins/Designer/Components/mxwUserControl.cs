@@ -186,6 +186,17 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer.Components
         }
         #endregion
 
+        /// <summary>
+        /// A drag over the screen point and a drop there, so that the designer ends a move at the
+        /// point.
+        /// </summary>
+        internal void DropAt(Point screen)
+        {
+            DragEventArgs e = new DragEventArgs(new DataObject(), 0, screen.X, screen.Y, DragDropEffects.Move, DragDropEffects.Move);
+            OnDragOver(e);
+            OnDragDrop(e);
+        }
+
         private System.Windows.Forms.Label m_ClickLabel;
         /// <summary>
         /// Raises the <see cref="E:System.Windows.Forms.Control.Click" /> event.
