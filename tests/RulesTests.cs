@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -17,34 +18,24 @@ namespace Plugins.Tests
         [Fact]
         public void RulesScreenEvaluatesDefaultRulesOverSampleBlocks()
         {
-            List<string> met = Ui.Run(delegate
+            List<string> met = WithRules(delegate(TestRules form, AnalyzerDebugView view)
             {
-                TestRules form = new TestRules();
-                try
+                Assert.Equal(new[] { "IVI-Arb", "Create Signal" }, view.BlockData.Select(b => b.Name));
+
+                Priv.Click(view, "showBlocksToolStripMenuItem_Click");
+                TextBox text = Priv.Get<TextBox>(view, "m_TextBox");
+                Assert.Contains("Amplitude", text.Text);
+                Assert.Contains("Gain", text.Text);
+
+                Priv.Click(view, "writeDebugInfoToolStripMenuItem_Click");
+                foreach (BlockData data in view.BlockData)
                 {
-                    Priv.Click(form, "button1_Click");
-                    AnalyzerDebugView view = Priv.Get<AnalyzerDebugView>(form, "m_View");
-                    Assert.Equal(new[] { "IVI-Arb", "Create Signal" }, view.BlockData.Select(b => b.Name));
-
-                    Priv.Click(view, "showBlocksToolStripMenuItem_Click");
-                    TextBox text = Priv.Get<TextBox>(view, "m_TextBox");
-                    Assert.Contains("Amplitude", text.Text);
-                    Assert.Contains("Gain", text.Text);
-
-                    Priv.Click(view, "writeDebugInfoToolStripMenuItem_Click");
-                    foreach (BlockData data in view.BlockData)
-                    {
-                        string keys = System.IO.Path.Combine(System.IO.Path.GetTempPath(), data.Name + data.Type + "-keys.xml");
-                        Assert.True(System.IO.File.Exists(System.IO.Path.Combine(System.IO.Path.GetTempPath(), data.Name + data.Type + "-data.xml")));
-                        Assert.Contains(System.IO.File.ReadAllLines(keys), l => l.Contains("\t"));
-                    }
-
-                    return Evaluate(view.BlockData, RulesManager.Mgr.DefaultRules);
+                    string keys = System.IO.Path.Combine(System.IO.Path.GetTempPath(), data.Name + data.Type + "-keys.xml");
+                    Assert.True(System.IO.File.Exists(System.IO.Path.Combine(System.IO.Path.GetTempPath(), data.Name + data.Type + "-data.xml")));
+                    Assert.Contains(System.IO.File.ReadAllLines(keys), l => l.Contains("\t"));
                 }
-                finally
-                {
-                    form.Dispose();
-                }
+
+                return Evaluate(view.BlockData, RulesManager.Mgr.DefaultRules);
             });
             Assert.Contains("FLOW_ARB_SIGNAL", met);
             Assert.Contains("SIGNAL_AMPLITUDE", met);
@@ -58,33 +49,23 @@ namespace Plugins.Tests
         [Fact]
         public void AddRuleParsesTypedRulesAndIgnoresBrokenText()
         {
-            Ui.Run(delegate
+            WithRules(delegate(TestRules form, AnalyzerDebugView view)
             {
-                TestRules form = new TestRules();
-                try
-                {
-                    Priv.Click(form, "button1_Click");
-                    AnalyzerDebugView view = Priv.Get<AnalyzerDebugView>(form, "m_View");
-                    TextBox text = Priv.Get<TextBox>(view, "m_TextBox");
-                    int before = RulesManager.Mgr.DefaultRules.Count;
+                TextBox text = Priv.Get<TextBox>(view, "m_TextBox");
+                int before = RulesManager.Mgr.DefaultRules.Count;
 
-                    text.Text = "<RULESET><RULE";
-                    Priv.Click(view, "showRulesToolStripMenuItem_Click");
-                    Assert.Equal(before, RulesManager.Mgr.DefaultRules.Count);
+                text.Text = "<RULESET><RULE";
+                Priv.Click(view, "showRulesToolStripMenuItem_Click");
+                Assert.Equal(before, RulesManager.Mgr.DefaultRules.Count);
 
-                    text.Text = Ruleset("GAIN_AT_LEAST_ONE", "arb.gain", "GREATER", "0.5")
-                        .Replace("</RULESET>", Rule("GAIN_ABOVE_TEN", "arb.gain", "GREATER", "10") + "</RULESET>");
-                    Priv.Click(view, "showRulesToolStripMenuItem_Click");
-                    List<AnalyzerRule> added = RulesManager.Mgr.DefaultRules.Skip(before).ToList();
-                    RulesManager.Mgr.DefaultRules.RemoveRange(before, added.Count);
+                text.Text = Ruleset("GAIN_AT_LEAST_ONE", "arb.gain", "GREATER", "0.5")
+                    .Replace("</RULESET>", Rule("GAIN_ABOVE_TEN", "arb.gain", "GREATER", "10") + "</RULESET>");
+                Priv.Click(view, "showRulesToolStripMenuItem_Click");
+                List<AnalyzerRule> added = RulesManager.Mgr.DefaultRules.Skip(before).ToList();
+                RulesManager.Mgr.DefaultRules.RemoveRange(before, added.Count);
 
-                    Assert.Equal(new[] { "GAIN_AT_LEAST_ONE", "GAIN_ABOVE_TEN" }, added.Select(r => r.ID));
-                    Assert.Equal(new[] { "GAIN_AT_LEAST_ONE" }, Evaluate(view.BlockData, added));
-                }
-                finally
-                {
-                    form.Dispose();
-                }
+                Assert.Equal(new[] { "GAIN_AT_LEAST_ONE", "GAIN_ABOVE_TEN" }, added.Select(r => r.ID));
+                Assert.Equal(new[] { "GAIN_AT_LEAST_ONE" }, Evaluate(view.BlockData, added));
             });
         }
 
@@ -95,27 +76,17 @@ namespace Plugins.Tests
         [Fact]
         public void RuleWithUnknownOperatorIsReportedAndNotEvaluated()
         {
-            List<string> met = Ui.Run(delegate
+            List<string> met = WithRules(delegate(TestRules form, AnalyzerDebugView view)
             {
-                TestRules form = new TestRules();
-                try
-                {
-                    Priv.Click(form, "button1_Click");
-                    AnalyzerDebugView view = Priv.Get<AnalyzerDebugView>(form, "m_View");
-                    int before = RulesManager.Mgr.DefaultRules.Count;
-                    int reported = Ui.DebugFails.Count;
-                    Priv.Get<TextBox>(view, "m_TextBox").Text = Ruleset("BIGGER_GAIN", "arb.gain", "BIGGER", "1");
-                    Priv.Click(view, "showRulesToolStripMenuItem_Click");
-                    Assert.Contains(Ui.DebugFails.Skip(reported), e => e.Message.Contains("BIGGER"));
-                    Assert.Equal(before, RulesManager.Mgr.DefaultRules.Count);
+                int before = RulesManager.Mgr.DefaultRules.Count;
+                int reported = Ui.DebugFails.Count;
+                Priv.Get<TextBox>(view, "m_TextBox").Text = Ruleset("BIGGER_GAIN", "arb.gain", "BIGGER", "1");
+                Priv.Click(view, "showRulesToolStripMenuItem_Click");
+                Assert.Contains(Ui.DebugFails.Skip(reported), e => e.Message.Contains("BIGGER"));
+                Assert.Equal(before, RulesManager.Mgr.DefaultRules.Count);
 
-                    Priv.Click(form, "button1_Click");
-                    return Evaluate(view.BlockData, RulesManager.Mgr.DefaultRules);
-                }
-                finally
-                {
-                    form.Dispose();
-                }
+                Priv.Click(form, "button1_Click");
+                return Evaluate(view.BlockData, RulesManager.Mgr.DefaultRules);
             });
             Assert.Contains("FLOW_ARB_SIGNAL", met);
             Assert.Contains("SIGNAL_AMPLITUDE", met);
@@ -133,21 +104,31 @@ namespace Plugins.Tests
         [InlineData("NOT_EQUAL", "1", false)]
         public void ComparisonOperatorsDecideOnBlockValues(string op, string value, bool expected)
         {
-            Ui.Run(delegate
+            WithRules(delegate(TestRules form, AnalyzerDebugView view)
             {
-                TestRules form = new TestRules();
-                try
+                List<AnalyzerRule> rules = new RulesReader(Ruleset("R", "arb.gain", op, value)).Parse();
+                Assert.Equal(expected, Evaluate(view.BlockData, rules).Contains("R"));
+            });
+        }
+
+        /// <summary>
+        /// Opens the Rules screen and presses its button, which reads the sample blocks.
+        /// </summary>
+        private static T WithRules<T>(Func<TestRules, AnalyzerDebugView, T> test)
+        {
+            return Ui.Run(delegate
+            {
+                using (TestRules form = new TestRules())
                 {
                     Priv.Click(form, "button1_Click");
-                    AnalyzerDebugView view = Priv.Get<AnalyzerDebugView>(form, "m_View");
-                    List<AnalyzerRule> rules = new RulesReader(Ruleset("R", "arb.gain", op, value)).Parse();
-                    Assert.Equal(expected, Evaluate(view.BlockData, rules).Contains("R"));
-                }
-                finally
-                {
-                    form.Dispose();
+                    return test(form, Priv.Get<AnalyzerDebugView>(form, "m_View"));
                 }
             });
+        }
+
+        private static void WithRules(Action<TestRules, AnalyzerDebugView> test)
+        {
+            WithRules<object>(delegate(TestRules form, AnalyzerDebugView view) { test(form, view); return null; });
         }
 
         private static List<string> Evaluate(List<BlockData> blocks, List<AnalyzerRule> rules)
