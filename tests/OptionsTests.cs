@@ -45,6 +45,40 @@ namespace Plugins.Tests
         }
 
         /// <summary>
+        /// My Steps' Add puts the step in the folder chosen in the dialog, read after it has closed.
+        /// </summary>
+        [Fact]
+        public void AddedStepGoesToTheChosenFolder()
+        {
+            Ui.Run(delegate
+            {
+                using (MyStepTest test = new MyStepTest())
+                using (Timer answer = new Timer())
+                {
+                    List<MyStepTreeItem> items = Priv.Get<List<MyStepTreeItem>>(test, "items");
+                    items.Add(new MyStepTreeItem("Fast", null, "Scopes", Guid.NewGuid()));
+                    bool root = false;
+                    answer.Interval = 50;
+                    answer.Tick += delegate
+                    {
+                        foreach (AddMyStepDlg dlg in Application.OpenForms.OfType<AddMyStepDlg>().ToArray())
+                        {
+                            TreeView palette = Priv.Get<TreeView>(dlg, "m_Palette");
+                            palette.SelectedNode = root ? palette.Nodes[0] : palette.Nodes[0].Nodes[0];
+                            dlg.StepName = "Sweep";
+                            dlg.DialogResult = DialogResult.OK;
+                        }
+                    };
+                    answer.Start();
+                    Priv.Click(test, "AddClick");
+                    root = true;
+                    Priv.Click(test, "AddClick");
+                    Assert.Equal(new[] { "Scopes/Fast", "Scopes/Sweep", "/Sweep" }, items.Select(i => i.StepPath + "/" + i.StepName));
+                }
+            });
+        }
+
+        /// <summary>
         /// Add My Step shows the folders of the existing steps and gives the chosen or new folder's
         /// path; Manage My Steps gives its steps back with their folders after a rename, a delete,
         /// a move and the delete of a folder with a step in it.

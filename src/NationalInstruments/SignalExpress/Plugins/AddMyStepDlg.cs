@@ -10,6 +10,7 @@ namespace NationalInstruments.SignalExpress.Plugins {
 		private System.Windows.Forms.Label m_PathLabel = null;
 		private System.Windows.Forms.Button m_NewFolder = null;
 		private System.Windows.Forms.TreeView m_Palette = null;
+		private System.Windows.Forms.TreeNode m_ClosedSelection = null;
 		public AddMyStepDlg() : base() {
 			//This call is required by the Windows Form Designer.
 			InitializeComponent();
@@ -81,6 +82,8 @@ namespace NationalInstruments.SignalExpress.Plugins {
 			}
 		}
 		protected override void OnClosing(System.ComponentModel.CancelEventArgs e) {
+			// Some platforms clear a tree's selection once its window is gone, so the chosen folder is kept.
+			m_ClosedSelection = m_Palette.SelectedNode;
 			base.OnClosing(e);
 		}
 		 // Get a node based on a path.
@@ -118,11 +121,12 @@ namespace NationalInstruments.SignalExpress.Plugins {
 		/// <summary>
 		/// The full path begins with the root's text. Dropping everything up to the first separator
 		/// gives the folder path, so "My Steps\Scopes\Fast" becomes "Scopes\Fast". With the root
-		/// selected there is no separator, and the result is "". A node must be selected.
+		/// selected there is no separator, and the result is "". A node must be selected. Once the
+		/// dialog has closed, the node selected as it closed is used.
 		/// </summary>
 		public string StepPath {
 			get {
-				string path = m_Palette.SelectedNode.FullPath;
+				string path = (m_ClosedSelection ?? m_Palette.SelectedNode).FullPath;
 				int index = path.IndexOf('\\');
 				if ((index > 0)) {
 					return path.Remove(0, index + 1);
