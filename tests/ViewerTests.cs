@@ -84,6 +84,45 @@ namespace Plugins.Tests
         }
 
         /// <summary>
+        /// A count and an update rate typed into the signals dialog reach the view, one after
+        /// another, and typed values outside the boxes' limits are kept within them.
+        /// </summary>
+        [Fact]
+        public void TypedCountAndRateReachTheView()
+        {
+            Ui.Run(delegate
+            {
+                using (TestViewers form = new TestViewers())
+                using (Timer answer = new Timer())
+                {
+                    form.Show();
+                    Priv.Click(form, "meterToolStripMenuItem_Click");
+                    string[] typed = null;
+                    answer.Interval = 50;
+                    answer.Tick += delegate
+                    {
+                        foreach (subViewerAddSignal dlg in Application.OpenForms.OfType<subViewerAddSignal>().ToArray())
+                        {
+                            Priv.Get<NumericUpDown>(dlg, "m_NumSignals").Controls.OfType<TextBox>().Single().Text = typed[0];
+                            Priv.Get<NumericUpDown>(dlg, "m_UpdateRate").Controls.OfType<TextBox>().Single().Text = typed[1];
+                            dlg.DialogResult = DialogResult.OK;
+                        }
+                    };
+                    answer.Start();
+                    Timer update = Priv.Get<Timer>(form, "m_UpdateTimer");
+                    foreach (string[] answerAndResult in new[] { new[] { "4", "0.25", "4", "250" }, new[] { "2", "9", "2", "9000" }, new[] { "500", "0", "100", "1" } })
+                    {
+                        typed = answerAndResult;
+                        Priv.Click(form, "setNumSignalsToolStripMenuItem_Click");
+                        Assert.Equal(answerAndResult[2], Priv.Get<DataView>(form, "m_Viewer").Info.Signals.List.Count.ToString());
+                        Assert.Equal(answerAndResult[3], update.Interval.ToString());
+                    }
+                    update.Stop();
+                }
+            });
+        }
+
+        /// <summary>
         /// The waveform view plots one line per signal, and the table view lists one row each.
         /// </summary>
         [Fact]
