@@ -53,26 +53,19 @@ namespace Plugins.Tests
             Ui.Run(delegate
             {
                 using (MyStepTest test = new MyStepTest())
-                using (Timer answer = new Timer())
                 {
                     List<MyStepTreeItem> items = Priv.Get<List<MyStepTreeItem>>(test, "items");
                     items.Add(new MyStepTreeItem("Fast", null, "Scopes", Guid.NewGuid()));
-                    bool root = false;
-                    answer.Interval = 50;
-                    answer.Tick += delegate
+                    foreach (bool root in new[] { false, true })
                     {
-                        foreach (AddMyStepDlg dlg in Application.OpenForms.OfType<AddMyStepDlg>().ToArray())
+                        Ui.Answer(test, "AddClick", delegate(AddMyStepDlg dlg)
                         {
                             TreeView palette = Priv.Get<TreeView>(dlg, "m_Palette");
                             palette.SelectedNode = root ? palette.Nodes[0] : palette.Nodes[0].Nodes[0];
                             dlg.StepName = "Sweep";
                             dlg.DialogResult = DialogResult.OK;
-                        }
-                    };
-                    answer.Start();
-                    Priv.Click(test, "AddClick");
-                    root = true;
-                    Priv.Click(test, "AddClick");
+                        });
+                    }
                     Assert.Equal(new[] { "Scopes/Fast", "Scopes/Sweep", "/Sweep" }, items.Select(i => i.StepPath + "/" + i.StepName));
                 }
             });

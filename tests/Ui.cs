@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
@@ -67,6 +68,25 @@ namespace Plugins.Tests
             if (error != null)
                 ExceptionDispatchInfo.Capture(error).Throw();
             return result;
+        }
+
+        /// <summary>
+        /// Clicks a handler that shows a modal dialog of type T, and answers each such dialog
+        /// with the given action while it is open.
+        /// </summary>
+        public static void Answer<T>(object target, string handler, Action<T> answer) where T : Form
+        {
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
+            {
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    foreach (T dlg in Application.OpenForms.OfType<T>().ToArray())
+                        answer(dlg);
+                };
+                timer.Start();
+                Priv.Click(target, handler);
+            }
         }
 
         /// <summary>

@@ -19,23 +19,15 @@ namespace Plugins.Tests
             Ui.Run(delegate
             {
                 using (TestViewers form = new TestViewers())
-                using (Timer answer = new Timer())
                 {
                     form.Show();
                     Priv.Click(form, kind + "ToolStripMenuItem_Click");
-                    answer.Interval = 50;
-                    answer.Tick += delegate
+                    Ui.Answer(form, "setNumSignalsToolStripMenuItem_Click", delegate(subViewerAddSignal dlg)
                     {
-                        foreach (subViewerAddSignal dlg in Application.OpenForms.OfType<subViewerAddSignal>().ToArray())
-                        {
-                            Priv.Get<NumericUpDown>(dlg, "m_NumSignals").Value = signals;
-                            Priv.Get<ComboBox>(dlg, "m_DataType").SelectedIndex = dataType;
-                            dlg.DialogResult = DialogResult.OK;
-                        }
-                    };
-                    answer.Start();
-                    Priv.Click(form, "setNumSignalsToolStripMenuItem_Click");
-                    answer.Stop();
+                        Priv.Get<NumericUpDown>(dlg, "m_NumSignals").Value = signals;
+                        Priv.Get<ComboBox>(dlg, "m_DataType").SelectedIndex = dataType;
+                        dlg.DialogResult = DialogResult.OK;
+                    });
                     Priv.Get<Timer>(form, "m_UpdateTimer").Stop();
                     DataView viewer = Priv.Get<DataView>(form, "m_Viewer");
                     test(form, viewer, viewer.Info.Signals.List);
@@ -90,35 +82,20 @@ namespace Plugins.Tests
         [Fact]
         public void TypedCountAndRateReachTheView()
         {
-            Ui.Run(delegate
+            WithViewer("meter", 1, 0, delegate(TestViewers form, DataView viewer, List<mxwData> signals)
             {
-                using (TestViewers form = new TestViewers())
-                using (Timer answer = new Timer())
+                foreach (string[] typed in new[] { new[] { "4", "0.25", "4", "250" }, new[] { "2", "9", "2", "9000" }, new[] { "500", "0", "100", "1" } })
                 {
-                    form.Show();
-                    Priv.Click(form, "meterToolStripMenuItem_Click");
-                    string[] typed = null;
-                    answer.Interval = 50;
-                    answer.Tick += delegate
+                    Ui.Answer(form, "setNumSignalsToolStripMenuItem_Click", delegate(subViewerAddSignal dlg)
                     {
-                        foreach (subViewerAddSignal dlg in Application.OpenForms.OfType<subViewerAddSignal>().ToArray())
-                        {
-                            Priv.Get<NumericUpDown>(dlg, "m_NumSignals").Controls.OfType<TextBox>().Single().Text = typed[0];
-                            Priv.Get<NumericUpDown>(dlg, "m_UpdateRate").Controls.OfType<TextBox>().Single().Text = typed[1];
-                            dlg.DialogResult = DialogResult.OK;
-                        }
-                    };
-                    answer.Start();
-                    Timer update = Priv.Get<Timer>(form, "m_UpdateTimer");
-                    foreach (string[] answerAndResult in new[] { new[] { "4", "0.25", "4", "250" }, new[] { "2", "9", "2", "9000" }, new[] { "500", "0", "100", "1" } })
-                    {
-                        typed = answerAndResult;
-                        Priv.Click(form, "setNumSignalsToolStripMenuItem_Click");
-                        Assert.Equal(answerAndResult[2], Priv.Get<DataView>(form, "m_Viewer").Info.Signals.List.Count.ToString());
-                        Assert.Equal(answerAndResult[3], update.Interval.ToString());
-                    }
-                    update.Stop();
+                        Priv.Get<NumericUpDown>(dlg, "m_NumSignals").Controls.OfType<TextBox>().Single().Text = typed[0];
+                        Priv.Get<NumericUpDown>(dlg, "m_UpdateRate").Controls.OfType<TextBox>().Single().Text = typed[1];
+                        dlg.DialogResult = DialogResult.OK;
+                    });
+                    Assert.Equal(typed[2], viewer.Info.Signals.List.Count.ToString());
+                    Assert.Equal(typed[3], Priv.Get<Timer>(form, "m_UpdateTimer").Interval.ToString());
                 }
+                Priv.Get<Timer>(form, "m_UpdateTimer").Stop();
             });
         }
 
