@@ -100,6 +100,31 @@ namespace Plugins.Tests
         }
 
         /// <summary>
+        /// Closing the window while its values are updated ends the updates with it: no tick
+        /// reaches the closed window's views.
+        /// </summary>
+        [Fact]
+        public void ClosingTheWindowEndsItsUpdates()
+        {
+            TestViewers form = Ui.Run(delegate
+            {
+                TestViewers shown = new TestViewers();
+                shown.Show();
+                Priv.Click(shown, "gaugeToolStripMenuItem_Click");
+                Ui.Answer(shown, "setNumSignalsToolStripMenuItem_Click", delegate(subViewerAddSignal dlg)
+                {
+                    Priv.Get<NumericUpDown>(dlg, "m_UpdateRate").Value = 0.01m;
+                    dlg.DialogResult = DialogResult.OK;
+                });
+                shown.Close();
+                return shown;
+            });
+            Ui.Pump(300);
+            Assert.True(form.IsDisposed);
+            Assert.False(Priv.Get<Timer>(form, "m_UpdateTimer").Enabled);
+        }
+
+        /// <summary>
         /// The waveform view plots one line per signal, and the table view lists one row each.
         /// </summary>
         [Fact]

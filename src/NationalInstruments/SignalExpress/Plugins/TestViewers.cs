@@ -59,7 +59,8 @@ namespace NationalInstruments.SignalExpress.Plugins
 		{
 			InitializeComponent();
             m_AddSignalsForm = new subViewerAddSignal();
-            m_UpdateTimer = new System.Windows.Forms.Timer();
+            // Kept with the form's components, so the timer ends with the window.
+            m_UpdateTimer = new System.Windows.Forms.Timer(components);
             m_UpdateTimer.Tick += new EventHandler(m_UpdateTimer_Tick);
             
             m_Task = TaskManager.Manager.GetTask(5);
