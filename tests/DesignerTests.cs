@@ -141,6 +141,31 @@ namespace Plugins.Tests
         }
 
         /// <summary>
+        /// Code shows the design's new code also while the code box has the focus and all of
+        /// its text selected, as after copying it, and Undo, Code again and Run go on.
+        /// </summary>
+        [Fact]
+        public void CodeReplacesSelectedCodeText()
+        {
+            WithDesigner(delegate(TestDesigner form, DesignerView view)
+            {
+                TextBox code = Priv.Get<TextBox>(form, "m_TextBox");
+                DropKnob(view, new Point(10, 10));
+                foreach (string tool in new[] { "Code", "Undo", "Code", "Undo", "Code", "Run", "Design" })
+                {
+                    if (tool == "Undo")
+                    {
+                        code.Focus();
+                        code.SelectAll();
+                    }
+                    Priv.Call(form, "m_ToolbarMgr_ToolClick", null, new Infragistics.Win.UltraWinToolbars.ToolClickEventArgs(new Infragistics.Win.UltraWinToolbars.ButtonTool(tool)));
+                }
+                Assert.DoesNotContain("knob1", code.Text);
+                Assert.Contains("OperatorInterface", code.Text);
+            });
+        }
+
+        /// <summary>
         /// Add in the Bound Parameters editor, then Cancel in the parameter picker, leaves the
         /// editor open with its list as it was.
         /// </summary>

@@ -242,6 +242,9 @@ namespace NationalInstruments.SignalExpress.Plugins.StandaloneTests
                         // Shows the source produced by the active surface's loader in the text box
                         // docked at the top.
                         HostSurface designSurface = m_DesignerView.HostSurfaceMgr.ActiveDesignSurface as HostSurface;
+                        // Some platforms fail to replace the text of a focused box while text in it
+                        // is selected, so the selection is dropped first.
+                        m_TextBox.Select(0, 0);
                         m_TextBox.Text = ((CodeDomHostLoader)designSurface.Loader).GetCode();
                         break;
                     }
