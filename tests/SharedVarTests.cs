@@ -69,6 +69,42 @@ namespace Plugins.Tests
         }
 
         /// <summary>
+        /// A table opened after an earlier one was closed loads localhost's processes as it is
+        /// expanded: the closed table no longer hears of the shared manager.
+        /// </summary>
+        [Fact]
+        public void TableOpenedAfterAClosedOneLoadsLocalhost()
+        {
+            Var("Kiln", "Heat", 1.0);
+            SharedVarChannelView table = null;
+            TestForm form = Ui.Run(delegate
+            {
+                TestForm closed = new TestForm();
+                closed.Show();
+                Priv.Click(closed, "m_SharedVarViewItem_Click");
+                closed.Close();
+                TestForm opened = new TestForm();
+                opened.Show();
+                Priv.Click(opened, "m_SharedVarViewItem_Click");
+                table = Priv.Get<ChannelView>(opened, "m_ChannelView").SharedVarTable;
+                table.Nodes[0].Expand();
+                return opened;
+            });
+            Ui.Pump(300);
+            Ui.Run(delegate
+            {
+                try
+                {
+                    Assert.NotNull(Child(table.Nodes[0], "Kiln"));
+                }
+                finally
+                {
+                    form.Dispose();
+                }
+            });
+        }
+
+        /// <summary>
         /// A rate typed into the blank cell of a folder whose variables disagree reaches both
         /// variables, and the table stays enabled.
         /// </summary>

@@ -81,6 +81,20 @@ namespace NationalInstruments.SignalExpress.Plugins
             RefreshView();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            // The manager is shared by the task and outlives this table, so a table that is gone
+            // stops listening to it.
+            if (disposing && m_Manager != null)
+            {
+                m_Manager.ItemRemoved -= new EventHandler<SharedVarInfoChangedEventArgs>(m_Manager_ItemRemoved);
+                m_Manager.ItemAdded -= new EventHandler<SharedVarInfoChangedEventArgs>(m_Manager_ItemAdded);
+                m_Manager.ItemUpdateRateChanged -= new EventHandler<SharedVarInfoChangedEventArgs>(m_Manager_ItemUpdateRateChanged);
+                m_Manager.GetChildrenAsyncComplete -= new EventHandler<SharedVarInfoChangedEventArgs>(m_Manager_GetChildrenAsyncComplete);
+            }
+            base.Dispose(disposing);
+        }
+
         public void RefreshView()
         {
             this.Rows.Clear();
