@@ -26,6 +26,17 @@ namespace Plugins.Tests
         }
 
         /// <summary>
+        /// Opens Channel View and switches it to Shared Vars, as its menu does.
+        /// </summary>
+        private static SharedVarChannelView OpenTable(out TestForm form)
+        {
+            form = new TestForm();
+            form.Show();
+            Priv.Click(form, "m_SharedVarViewItem_Click");
+            return Priv.Get<ChannelView>(form, "m_ChannelView").SharedVarTable;
+        }
+
+        /// <summary>
         /// A variable created and written through the helpers shows under localhost and its process
         /// as the Shared Vars table is expanded; ticking Acquire reads its type from its value.
         /// </summary>
@@ -37,10 +48,7 @@ namespace Plugins.Tests
             SharedVarChannelView table = null;
             Ui.Run(delegate
             {
-                form = new TestForm();
-                form.Show();
-                Priv.Click(form, "m_SharedVarViewItem_Click");
-                table = Priv.Get<ChannelView>(form, "m_ChannelView").SharedVarTable;
+                table = OpenTable(out form);
                 Assert.Equal(new[] { "localhost", "Network Neighborhood" }, table.Nodes.Cast<TreeGridNode>().Select(n => (string)n.Cells[0].Value));
                 table.Nodes[0].Expand();
             });
@@ -79,14 +87,10 @@ namespace Plugins.Tests
             SharedVarChannelView table = null;
             TestForm form = Ui.Run(delegate
             {
-                TestForm closed = new TestForm();
-                closed.Show();
-                Priv.Click(closed, "m_SharedVarViewItem_Click");
+                TestForm closed, opened;
+                OpenTable(out closed);
                 closed.Close();
-                TestForm opened = new TestForm();
-                opened.Show();
-                Priv.Click(opened, "m_SharedVarViewItem_Click");
-                table = Priv.Get<ChannelView>(opened, "m_ChannelView").SharedVarTable;
+                table = OpenTable(out opened);
                 table.Nodes[0].Expand();
                 return opened;
             });
@@ -121,10 +125,7 @@ namespace Plugins.Tests
                 manager.GetSharedVar("\\\\localhost\\Line4").SetAcquire(true);
                 manager.GetSharedVar(a).SetUpdateRate(0.5);
                 manager.GetSharedVar(b).SetUpdateRate(0.25);
-                form = new TestForm();
-                form.Show();
-                Priv.Click(form, "m_SharedVarViewItem_Click");
-                table = Priv.Get<ChannelView>(form, "m_ChannelView").SharedVarTable;
+                table = OpenTable(out form);
                 ((SharedVarInfo)table.Nodes[0].Tag).GetChildren();
                 table.Nodes[0].Expand();
                 try
