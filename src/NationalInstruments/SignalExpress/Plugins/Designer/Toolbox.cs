@@ -417,7 +417,7 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer
         {
             // Unregistering first means the task container no longer returns this toolbox once it
             // is disposed.
-            if (m_Task != null)
+            if (m_Task != null && m_Task.ServiceContainer.GetService(typeof(IToolboxService)) == this)
             {
                 m_Task.ServiceContainer.RemoveService(typeof(IToolboxService));
             }
