@@ -74,7 +74,7 @@ namespace NationalInstruments.SignalExpress.Plugins
                         m_refees.Add(callee);
                     }
 
-                    foreach(Worksheet sheet in template.Sheets)
+                    foreach(Worksheet sheet in template.Worksheets)
                     {
                         m_sheetSet.Add(sheet.Name);
                     }
