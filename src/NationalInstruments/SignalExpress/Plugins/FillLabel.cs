@@ -16,6 +16,7 @@ namespace NationalInstruments.SignalExpress.Plugins
     /// calls UpdateLabel again.
     /// </summary>
     private bool m_InFontChange = false;
+    private Control m_Parent = null;
 
     /// <summary>
     /// Gets or sets the boolean that indicates if the font changes automatically when resizing the label
@@ -70,6 +71,9 @@ namespace NationalInstruments.SignalExpress.Plugins
 
     void FillLabel_ParentChanged(object sender, EventArgs e)
     {
+      if (m_Parent != null)
+        m_Parent.SizeChanged -= new EventHandler(Parent_SizeChanged);
+      m_Parent = this.Parent;
       if (this.Parent != null)
       {
         // Takes the parent's size when attached, and follows every later resize of that parent.
