@@ -91,6 +91,10 @@ namespace NationalInstruments.SignalExpress.Plugins
                     }
                     else
                     {
+                        if (index >= m_Graph.Plots.Count)
+                        {
+                            m_Graph.Plots.Add(CreatePlot());
+                        }
                         m_Graph.Plots[index++].PlotWaveform(waveform);
                     }
                 }
