@@ -153,7 +153,7 @@ namespace NationalInstruments.SignalExpress.Plugins
             // class afterwards.
             if (keyData == Keys.Delete)
             {
-                if ((m_Palette.SelectedNode != null) && (m_Palette.SelectedNode != m_Root))
+                if ((m_Palette.SelectedNode != null) && (m_Palette.SelectedNode != m_Root) && !m_Palette.SelectedNode.IsEditing)
                 {
                     m_Palette.SelectedNode.Remove(); 
                     // Selection falls back to the root, so AfterSelect runs again and resets the
