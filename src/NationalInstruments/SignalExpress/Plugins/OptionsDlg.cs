@@ -106,6 +106,8 @@ namespace NationalInstruments.SignalExpress.Plugins
             // The selected name is kept before clearing, so the same group stays selected after a
             // refill. If several bags share that name, the last one wins.
             string sNode = m_TreeView.SelectedNode == null ? "" : m_TreeView.SelectedNode.Text;
+            foreach (TreeNode oldNode in m_TreeView.Nodes)
+                ((PropertyBag)oldNode.Tag).SetValue -= new PropertySpecEventHandler(Bag_SetValue);
             m_TreeView.Nodes.Clear();
             TreeNode tempNode = null;
             foreach (PropertyBag bag in list)
