@@ -249,7 +249,7 @@ namespace NationalInstruments.SignalExpress.Plugins.Project_Analyzer
 			// Returned as a double so that Greater and Divide can unbox it.
 			if (bone != null)
 				return (double)(bone.Unknown);
-			return 0;
+			return 0.0;
 		}
 	}
 
