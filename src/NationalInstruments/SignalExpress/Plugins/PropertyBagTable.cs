@@ -311,10 +311,11 @@ namespace NationalInstruments.SignalExpress.Plugins
 
                 m_DataGrid.RootBag = m_RootBag;
 
-                // SetValue handlers are attached after each build, so a bag passed in more than
-                // once gets another handler each time.
+                // SetValue handlers are attached after each build; any earlier one is removed
+                // first, so a bag passed in more than once keeps a single handler.
                 foreach (PropertyBag bag in m_RootBag.RecurseGetChildren(false))
                 {
+                    bag.SetValue -= new PropertySpecEventHandler(Bag_SetValue);
                     bag.SetValue += new PropertySpecEventHandler(Bag_SetValue);
                 }
 
