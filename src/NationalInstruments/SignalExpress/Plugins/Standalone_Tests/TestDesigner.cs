@@ -433,7 +433,7 @@ namespace NationalInstruments.SignalExpress.Plugins.Standalone_Tests
                 -1,
                 out param1);
 
-            param0.Bind += new EventHandler(param_Bind);
+            param1.Bind += new EventHandler(param_Bind);
             // ch1_Amplitude is attached only as a sub-parameter of Amplitude, not to the block's
             // own Parameters list.
             param0.SubParameters.Add(param1);
@@ -452,7 +452,7 @@ namespace NationalInstruments.SignalExpress.Plugins.Standalone_Tests
 
             // ch1_child_Amplitude is reachable only through Amplitude's grouped parameters.
             param0.GroupedParameters.Add(param2);
-            param0.Bind += new EventHandler(param_Bind);
+            param2.Bind += new EventHandler(param_Bind);
             param0.CanUseInOI = true;
 
             // Create output data
