@@ -163,7 +163,7 @@ namespace NationalInstruments.SignalExpress.Plugins
             this.m_Slide.Name = "m_Slide";
             this.m_Slide.Size = new System.Drawing.Size(s_DefaultWidth, s_DefaultLength);
             this.m_Slide.TabIndex = 0;
-            ((NationalInstruments.UI.WindowsForms.NumericPointer)(this.m_Slide)).MajorDivisions.LabelFormat = new NationalInstruments.UI.FormatString(NationalInstruments.UI.FormatStringMode.NumericDouble, "s0");
+            ((NationalInstruments.UI.WindowsForms.NumericPointer)(this.m_Slide)).MajorDivisions.LabelFormat = new NationalInstruments.UI.FormatString(NationalInstruments.UI.FormatStringMode.Engineering, "s0");
             this.m_Slide.OutOfRangeMode = NationalInstruments.UI.NumericOutOfRangeMode.ClipToRange;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.Controls.Add(this.m_Slide);
