@@ -94,6 +94,12 @@ namespace mxwDotNetCS
                     m_ListView.Items.AddRange(reversedItems.ToArray());
                 }
 
+                if (m_LogSize > 0) {
+                    while (m_ListView.Items.Count > m_LogSize) {
+                        m_ListView.Items.RemoveAt(m_ListView.Items.Count - 1);
+                    }
+                }
+
                 m_ListView.ResumeLayout(true);
             });
             Invoke(func);
