@@ -188,9 +188,10 @@ namespace NationalInstruments.SignalExpress.Shared
             // after this method returns.
             if( m_NestedChangeCount == 0 && SetValuesEvent != null ) 
             {
-                // The same list object is passed, so a new begin before the worker runs can clear
-                // it under the handler.
-                ThreadPool.QueueUserWorkItem( new WaitCallback( s_SendBatchChanges ), this );
+                // A copy of the list is passed, so a new begin or set value before or while the
+                // worker runs does not touch what the handler sees.
+                List<PropertySpecEventArgs> batch = new List<PropertySpecEventArgs>( m_BatchedSetValueArgs );
+                ThreadPool.QueueUserWorkItem( delegate { DoSendBatchChangesEvent( batch ); } );
             }
         }
 
@@ -206,21 +207,13 @@ namespace NationalInstruments.SignalExpress.Shared
             }
         }
 
-        static private void s_SendBatchChanges( object stateInfo )
-        {
-            DotNetObserver obs = stateInfo as DotNetObserver;
-
-            if( obs != null )
-                obs.DoSendBatchChangesEvent();
-        }
-
-        private void DoSendBatchChangesEvent()
+        private void DoSendBatchChangesEvent( List<PropertySpecEventArgs> batch )
         {
             try
             {
                 // sender is always null for batch notifications.
                 if( SetValuesEvent != null )
-                    SetValuesEvent( null, m_BatchedSetValueArgs );
+                    SetValuesEvent( null, batch );
             }
             catch( System.Exception ex )
             {
@@ -242,9 +235,12 @@ namespace NationalInstruments.SignalExpress.Shared
 
         internal void SendEndChangesEventForPropertyGrid()
         {
-            // Called once per grid end, even if no grid begin was recorded.
-            m_PropertyGridSendingChanges = false;
-            SendEndChangesEvent( null );
+            // Called once per grid end; only closes the level opened by a recorded grid begin.
+            if( m_PropertyGridSendingChanges )
+            {
+                m_PropertyGridSendingChanges = false;
+                SendEndChangesEvent( null );
+            }
         }
     }
 }
