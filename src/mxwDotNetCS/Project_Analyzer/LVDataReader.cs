@@ -108,7 +108,10 @@ namespace NationalInstruments.SignalExpress.Plugins.ProjectAnalyzer
 
                     // Only default elements are pushed. Name and Val have their end tag consumed
                     // by ReadInnerXml, so no pop comes for them, and the stack stays balanced.
-                    m_CurrentObject.Push(strCurrentObject);
+                    if (!m_Reader.IsEmptyElement)
+                    {
+                        m_CurrentObject.Push(strCurrentObject);
+                    }
                     break;
             }
         }
