@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using mxwDotNetCS.Helpers;
@@ -250,9 +251,9 @@ namespace mxwDotNetCS.Project_Analyzer
             switch (type)
             {
                 case("number"):
-                    // double.Parse uses the current culture and throws on text that is not a
+                    // double.Parse uses the invariant culture and throws on text that is not a
                     // number; bool.Parse accepts only "true" or "false", ignoring case.
-                    Value = new StaticOperand(double.Parse(content));
+                    Value = new StaticOperand(double.Parse(content, CultureInfo.InvariantCulture));
                     break;
 
                 case ("boolean"):
