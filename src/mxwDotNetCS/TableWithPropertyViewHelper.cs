@@ -168,7 +168,7 @@ namespace mxwDotNetCS
             {
 				// Reloads the selection after a cell edit so the property grid shows the new
 				// value.
-				m_PropertyGrid.SelectedObjects = m_DataGrid.GetSelectedTables().ToArray();
+				m_PropertyGrid.SelectedObjects = m_DataGrid.GetSelectedTables() != null ? m_DataGrid.GetSelectedTables().ToArray() : null;
 			}
 		}
 	}
