@@ -164,8 +164,8 @@ namespace mxwDotNetCS
 		]
         public DotNetObserver Observer
         {
-            // Throws when unset. OnPropertyValueChanged goes through this getter, so an edit made
-            // with no observer throws.
+            // Throws when unset. OnPropertyValueChanged reads the field, so an edit made
+            // with no observer sends nothing.
             get
             {
                 if (m_Observer == null)
@@ -185,13 +185,13 @@ namespace mxwDotNetCS
         protected override void OnPropertyValueChanged(PropertyValueChangedEventArgs e)
         {
             base.OnPropertyValueChanged(e);
-            if (m_ChangingObjects == false)
+            if (m_ChangingObjects == false && m_Observer != null)
             {
                 // Only real changes are sent, so re-entering the same value does not mark the
                 // project dirty. object.Equals also handles null old or new values.
                 if (!object.Equals(e.OldValue, e.ChangedItem.Value))
                 {
-                    Observer.SendEndChangesEventForPropertyGrid();
+                    m_Observer.SendEndChangesEventForPropertyGrid();
                 }
             }
         }
