@@ -128,7 +128,7 @@ namespace NationalInstruments.SignalExpress.Plugins
             }
             catch (OverflowException)
             {
-                m_UpdateRateTextbox.Text = Double.MaxValue.ToString();
+                m_UpdateRateTextbox.Text = Double.MaxValue.ToString("R");
             }
             catch (FormatException)
             {
@@ -378,7 +378,7 @@ namespace NationalInstruments.SignalExpress.Plugins
             }
             catch (OverflowException)
             {
-                m_UpdateRateTextbox.Text = Double.MaxValue.ToString();
+                m_UpdateRateTextbox.Text = Double.MaxValue.ToString("R");
                 e.Cancel = true;
             }
             catch (FormatException)
