@@ -20,7 +20,7 @@ namespace mxwDotNetCS.Project_Analyzer
             {
                 return (double)bd.ID;
             }
-            return 0;
+            return 0.0;
         }
 
     }

@@ -92,9 +92,9 @@ namespace NationalInstruments.SignalExpress.Plugins.ProjectAnalyzer
                 double d = blockData.Unknown;
                 return d;
             }
-            // A non-BlockData operand, including null, yields zero boxed as int rather than
-            // double, so callers comparing types see Int32 here.
-            return 0;
+            // A non-BlockData operand, including null, yields zero as a double, so Greater and
+            // Divide can unbox it.
+            return 0.0;
         }
     }
 
