@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using NationalInstruments.SignalExpress.Shared;
 
 namespace NationalInstruments.SignalExpress.Plugins.ProjectAnalyzer
@@ -171,9 +172,9 @@ namespace NationalInstruments.SignalExpress.Plugins.ProjectAnalyzer
 			switch (type)
 			{
 				case "number":
-					// double.Parse uses the current culture, so the decimal separator expected in
-					// rule files depends on the machine locale.
-					so = new StaticOperand(double.Parse(val));
+					// double.Parse uses the invariant culture, so rule files take a decimal point
+					// on every machine.
+					so = new StaticOperand(double.Parse(val, CultureInfo.InvariantCulture));
 					break;
 				case "boolean":
 					so = new StaticOperand(bool.Parse(val));
