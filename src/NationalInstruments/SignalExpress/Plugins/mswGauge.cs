@@ -104,7 +104,7 @@ namespace NationalInstruments.SignalExpress.Plugins
             this.m_Gauge.Name = "m_Gauge";
             this.m_Gauge.Size = new System.Drawing.Size(150, 154);
             this.m_Gauge.TabIndex = 0;
-            ((NationalInstruments.UI.WindowsForms.NumericPointer)(this.m_Gauge)).MajorDivisions.LabelFormat = new NationalInstruments.UI.FormatString(NationalInstruments.UI.FormatStringMode.NumericDouble, "s0");
+            ((NationalInstruments.UI.WindowsForms.NumericPointer)(this.m_Gauge)).MajorDivisions.LabelFormat = new NationalInstruments.UI.FormatString(NationalInstruments.UI.FormatStringMode.Engineering, "s0");
             this.m_Gauge.OutOfRangeMode = NationalInstruments.UI.NumericOutOfRangeMode.ClipToRange;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.Controls.Add(this.m_Gauge);

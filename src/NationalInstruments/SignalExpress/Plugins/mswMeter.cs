@@ -100,7 +100,7 @@ namespace NationalInstruments.SignalExpress.Plugins
             this.m_Meter.Name = "m_Gauge";
             this.m_Meter.Size = new System.Drawing.Size(200, 120);
             this.m_Meter.TabIndex = 0;
-            ((NationalInstruments.UI.WindowsForms.NumericPointer)(this.m_Meter)).MajorDivisions.LabelFormat = new NationalInstruments.UI.FormatString(NationalInstruments.UI.FormatStringMode.NumericDouble, "s0");
+            ((NationalInstruments.UI.WindowsForms.NumericPointer)(this.m_Meter)).MajorDivisions.LabelFormat = new NationalInstruments.UI.FormatString(NationalInstruments.UI.FormatStringMode.Engineering, "s0");
             this.m_Meter.OutOfRangeMode = NationalInstruments.UI.NumericOutOfRangeMode.ClipToRange;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.Controls.Add(this.m_Meter);
