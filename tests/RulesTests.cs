@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using NationalInstruments.SignalExpress.Plugins.ProjectAnalyzer;
 using NationalInstruments.SignalExpress.Plugins.StandaloneTests;
@@ -108,6 +110,31 @@ namespace Plugins.Tests
             {
                 List<AnalyzerRule> rules = new RulesReader(Ruleset("R", "arb.gain", op, value)).Parse();
                 Assert.Equal(expected, Evaluate(view.BlockData, rules).Contains("R"));
+            });
+        }
+
+        /// <summary>
+        /// A rule's numbers are read with a decimal point on a machine whose culture writes a
+        /// decimal comma, and UNKNOWN of a value that is no block compares as zero.
+        /// </summary>
+        [Fact]
+        public void RuleValuesReadAlikeOnEveryMachine()
+        {
+            WithRules(delegate(TestRules form, AnalyzerDebugView view)
+            {
+                CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                try
+                {
+                    Assert.Equal(new[] { "R" }, Evaluate(view.BlockData, new RulesReader(Ruleset("R", "arb.gain", "GREATER", "0.5")).Parse()));
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
+
+                string unknown = Ruleset("R", "arb.gain", "GREATER", "-1").Replace("<VAR>arb.gain</VAR>", "<OPERATOR type=\"UNKNOWN\"><VAR>arb.gain</VAR></OPERATOR>");
+                Assert.Equal(new[] { "R" }, Evaluate(view.BlockData, new RulesReader(unknown).Parse()));
             });
         }
 
