@@ -74,7 +74,8 @@ namespace Plugins.Tests
         /// <summary>
         /// Add My Step shows the folders of the existing steps and gives the chosen or new folder's
         /// path; Manage My Steps gives its steps back with their folders after a rename, a delete,
-        /// a move and the delete of a folder with a step in it.
+        /// a move and the delete of a folder with a step in it. Delete pressed while a name is
+        /// edited deletes no step.
         /// </summary>
         [Fact]
         public void MyStepDialogsKeepFolderStructure()
@@ -112,6 +113,10 @@ namespace Plugins.Tests
                     TreeNode scopes = palette.Nodes[0].Nodes[0];
                     scopes.Text = "Probes";
                     palette.SelectedNode = palette.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Top");
+                    palette.SelectedNode.BeginEdit();
+                    Priv.Call(manage, "ProcessCmdKey", new Message(), Keys.Delete);
+                    palette.SelectedNode.EndEdit(true);
+                    Assert.Equal(3, manage.Items.Count);
                     Priv.Click(manage, "m_Delete_Click");
                     Assert.Equal(new[] { "Probes\\Fast/Fast", "Probes/Slow" }, manage.Items.Select(i => i.StepPath + "/" + i.StepName));
                     Assert.Equal(items[0].ID, manage.Items[0].ID);
