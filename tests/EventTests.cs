@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using NationalInstruments.SignalExpress.Plugins;
 using NationalInstruments.SignalExpress.Plugins.StandaloneTests;
@@ -17,7 +19,8 @@ namespace Plugins.Tests
 
         /// <summary>
         /// The Event Viewer screen's Test adds six events, listed newest first and counted by
-        /// type; a second Test keeps the six look-alikes too, as two equal events are both kept;
+        /// type; a second Test, on a machine that writes the day first, keeps the six look-alikes
+        /// too, as two equal events are both kept;
         /// the selected event copies with its details.
         /// </summary>
         [Fact]
@@ -42,7 +45,16 @@ namespace Plugins.Tests
                     Assert.True(all.IndexOf("Event yo") < all.IndexOf("Crazy Warning"));
                     Assert.Contains("Lost some data", all);
 
-                    Priv.Click(form, "Test_Click");
+                    CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
+                    try
+                    {
+                        Priv.Click(form, "Test_Click");
+                    }
+                    finally
+                    {
+                        Thread.CurrentThread.CurrentCulture = culture;
+                    }
                     Assert.Equal(12, VisibleTitles(viewer).Count);
                     List<EventItem> twins = new List<EventItem>();
                     for (int i = 0; i < 2; i++)
