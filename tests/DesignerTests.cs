@@ -66,7 +66,8 @@ namespace Plugins.Tests
 
         /// <summary>
         /// A Knob dropped from the toolbox lands in the operator interface where it was dropped,
-        /// is selected into the property grid and shows in the generated code.
+        /// is selected into the property grid and shows in the generated code; after a second
+        /// designer of the same task was opened and closed, the toolbox still drops knobs.
         /// </summary>
         [Fact]
         public void DroppedKnobLandsOnSurfaceGridAndCode()
@@ -81,6 +82,10 @@ namespace Plugins.Tests
                 string code = ((CodeDomHostLoader)((HostSurface)view.HostSurfaceMgr.ActiveDesignSurface).Loader).GetCode();
                 Assert.Contains("knob1", code);
                 Assert.Contains("Knob", code);
+
+                using (TestDesigner second = new TestDesigner())
+                    second.Show();
+                Assert.Equal("knob2", DropKnob(view, new Point(10, 10)).Site.Name);
             });
         }
 
