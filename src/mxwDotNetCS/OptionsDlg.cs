@@ -282,6 +282,10 @@ namespace mxwDotNetCS
             // remember the name of the currently selected node
             string nameSelected = m_TreeView.SelectedNode == null ? "" : m_TreeView.SelectedNode.Text;
 
+            foreach (TreeNode oldNode in m_TreeView.Nodes)
+            {
+                ((PropertyBag)oldNode.Tag).SetValue -= new PropertySpecEventHandler(Bag_SetValue);
+            }
             m_TreeView.Nodes.Clear();
             TreeNode tnSelected = null;
 
