@@ -169,7 +169,7 @@ namespace NationalInstruments.SignalExpress.Plugins
         /// </summary>
         public static bool IsCellRangeValid(string range)
         {
-            bool flag = true;
+            bool valid = true;
             try
             {
                 Application excelApp = GetExcelApp();
@@ -177,13 +177,13 @@ namespace NationalInstruments.SignalExpress.Plugins
                 {
                     testWorkbook = excelApp.Workbooks.Add(Type.Missing);
                 }
-                Range range2 = excelApp.Range[range, Type.Missing];
+                Range cellRange = excelApp.Range[range, Type.Missing];
             }
             catch
             {
-                flag = false;
+                valid = false;
             }
-            return flag;
+            return valid;
         }
 
         /// <summary>
@@ -192,7 +192,7 @@ namespace NationalInstruments.SignalExpress.Plugins
         /// </summary>
         public static Application GetExcelApp()
         {
-            Application obj2 = null;
+            Application excelApp = null;
             if (Type.GetTypeFromProgID("Excel.Application") == null)
             {
 
@@ -200,11 +200,11 @@ namespace NationalInstruments.SignalExpress.Plugins
             }
             try
             {
-                obj2 = new Application();
+                excelApp = new Application();
             }
             catch { }
 
-            return obj2;
+            return excelApp;
         }
 
         /// <summary>
@@ -247,178 +247,178 @@ namespace NationalInstruments.SignalExpress.Plugins
                         Names names = workBook.Names;
                         if (data is FrequencyExcelData)
                         {
-                            FrequencyExcelData data2 = data as FrequencyExcelData;
-                            Range range = null;
-                            Range range2 = null;
+                            FrequencyExcelData frequencyData = data as FrequencyExcelData;
+                            Range xValueRange = null;
+                            Range valueRange = null;
                             // An empty cell name means that axis is not exported; when both are
                             // empty nothing is written and no chart is made.
-                            if (data2.xValueCellName != "")
+                            if (frequencyData.xValueCellName != "")
                             {
-                                range = excelApp.Range[data2.xValueCellName, Type.Missing];
+                                xValueRange = excelApp.Range[frequencyData.xValueCellName, Type.Missing];
                             }
-                            if (data2.valueCellName != "")
+                            if (frequencyData.valueCellName != "")
                             {
-                                range2 = excelApp.Range[data2.valueCellName, Type.Missing];
+                                valueRange = excelApp.Range[frequencyData.valueCellName, Type.Missing];
                             }
                             int rangeFrequencyCount = 0;
-                            int num2 = 0;
+                            int valueCount = 0;
                             bool isVerticalFrequency = true;
                             bool isVerticalXValue = true;
-                            double[] yValues = data2.FreqData.yValues;
-                            double f0 = data2.FreqData.f0;
-                            double df = data2.FreqData.df;
-                            if ((range != null) || (range2 != null))
+                            double[] yValues = frequencyData.FreqData.yValues;
+                            double f0 = frequencyData.FreqData.f0;
+                            double df = frequencyData.FreqData.df;
+                            if ((xValueRange != null) || (valueRange != null))
                             {
                                 // Number of points to write is capped by both the spectrum length
                                 // and the target range size.
-                                int index = yValues.Count<double>();
-                                if (range != null)
+                                int binCount = yValues.Count<double>();
+                                if (xValueRange != null)
                                 {
-                                    ComputeRangeCount(index, range, out isVerticalXValue, out rangeFrequencyCount);
+                                    ComputeRangeCount(binCount, xValueRange, out isVerticalXValue, out rangeFrequencyCount);
                                 }
-                                if (range2 != null)
+                                if (valueRange != null)
                                 {
-                                    ComputeRangeCount(index, range2, out isVerticalFrequency, out num2);
+                                    ComputeRangeCount(binCount, valueRange, out isVerticalFrequency, out valueCount);
                                 }
-                                int num5 = 0;
+                                int startIndex = 0;
                                 // The larger of the two counts drives the loop; each range is
                                 // written only up to its own count.
-                                int num6 = Math.Max(rangeFrequencyCount, num2);
-                                int endVal = num6;
+                                int maxCount = Math.Max(rangeFrequencyCount, valueCount);
+                                int endVal = maxCount;
                                 // In index mode the window starts at startIndex and ends before
                                 // endIndex, still clipped to the range. Time mode is not applied
                                 // to spectra.
-                                if (data2.rangeType == ExcelExportRangeType.Index)
+                                if (frequencyData.rangeType == ExcelExportRangeType.Index)
                                 {
-                                    num5 = data2.startIndex;
-                                    endVal = Math.Min(num5 + num6, Math.Min(index, data2.endIndex));
+                                    startIndex = frequencyData.startIndex;
+                                    endVal = Math.Min(startIndex + maxCount, Math.Min(binCount, frequencyData.endIndex));
                                 }
                                 // Bins are written from the first cell of each range on.
-                                for (int i = num5; i < endVal; i++)
+                                for (int i = startIndex; i < endVal; i++)
                                 {
-                                    if (range != null && (i - num5) < rangeFrequencyCount)
+                                    if (xValueRange != null && (i - startIndex) < rangeFrequencyCount)
                                     {
                                         if (isVerticalXValue)
                                         {
                                             // Frequency of bin i is f0 + df*i; with f0 = 0 and df
                                             // = 10, bin 3 is 30.
-                                            range.Cells[(i - num5 + 1), 1] = f0 + (df * i);
+                                            xValueRange.Cells[(i - startIndex + 1), 1] = f0 + (df * i);
                                         }
                                         else
                                         {
-                                            range.Cells[1, (i - num5 + 1)] = f0 + (df * i);
+                                            xValueRange.Cells[1, (i - startIndex + 1)] = f0 + (df * i);
                                         }
                                     }
-                                    if (range2 != null && (i - num5) < num2)
+                                    if (valueRange != null && (i - startIndex) < valueCount)
                                     {
                                         if (isVerticalFrequency)
                                         {
-                                            range2.Cells[(i - num5 + 1), 1] = yValues[i];
+                                            valueRange.Cells[(i - startIndex + 1), 1] = yValues[i];
                                         }
                                         else
                                         {
-                                            range2.Cells[1, (i - num5 + 1)] = yValues[i];
+                                            valueRange.Cells[1, (i - startIndex + 1)] = yValues[i];
                                         }
                                     }
                                 }
-                                if (data2.exportChart)
+                                if (frequencyData.exportChart)
                                 {
-                                    CreateChart(excelApp, workBook, data2, Math.Max(endVal - num5, 0));
+                                    CreateChart(excelApp, workBook, frequencyData, Math.Max(endVal - startIndex, 0));
                                 }
                             }
                         }
                         else if (data is WaveformExcelData)
                         {
                             WaveformExcelData item = data as WaveformExcelData;
-                            bool flag7 = true;
-                            bool flag8 = true;
-                            int num7 = 0;
-                            int num8 = 0;
+                            bool isVerticalValue = true;
+                            bool isVerticalXValue = true;
+                            int xValueCount = 0;
+                            int valueCount = 0;
                             // Sample spacing in seconds, used to step the timestamp for each
                             // sample.
-                            double num9 = item.Waveform.Timing.SampleInterval.TotalSeconds;
-                            double[] numArray2 = item.Waveform.GetRawData();
-                            Range range3 = null;
-                            Range range4 = null;
+                            double sampleInterval = item.Waveform.Timing.SampleInterval.TotalSeconds;
+                            double[] samples = item.Waveform.GetRawData();
+                            Range xValueRange = null;
+                            Range valueRange = null;
                             if (item.xValueCellName != "")
                             {
-                                range3 = excelApp.Range[item.xValueCellName, Type.Missing];
+                                xValueRange = excelApp.Range[item.xValueCellName, Type.Missing];
                             }
                             if (item.valueCellName != "")
                             {
-                                range4 = excelApp.Range[item.valueCellName, Type.Missing];
+                                valueRange = excelApp.Range[item.valueCellName, Type.Missing];
                             }
-                            int num10 = 0;
-                            if ((range3 != null) || (range4 != null))
+                            int writtenCount = 0;
+                            if ((xValueRange != null) || (valueRange != null))
                             {
-                                if (range3 != null)
+                                if (xValueRange != null)
                                 {
-                                    ComputeRangeCount(item.Waveform.SampleCount, range3, out flag8, out num7);
+                                    ComputeRangeCount(item.Waveform.SampleCount, xValueRange, out isVerticalXValue, out xValueCount);
                                 }
-                                if (range4 != null)
+                                if (valueRange != null)
                                 {
-                                    ComputeRangeCount(item.Waveform.SampleCount, range4, out flag7, out num8);
+                                    ComputeRangeCount(item.Waveform.SampleCount, valueRange, out isVerticalValue, out valueCount);
                                 }
                                 int startIndex = 0;
                                 // The samples are walked until the larger range is full.
-                                int val = Math.Max(num7, num8);
-                                int num13 = item.Waveform.SampleCount;
+                                int maxCount = Math.Max(xValueCount, valueCount);
+                                int endIndex = item.Waveform.SampleCount;
                                 if (item.rangeType == ExcelExportRangeType.Index)
                                 {
                                     startIndex = item.startIndex;
-                                    num13 = Math.Min(num13, item.endIndex);
+                                    endIndex = Math.Min(endIndex, item.endIndex);
                                 }
-                                bool flag9 = false;
+                                bool pastEndTime = false;
                                 // Time of the first sample considered: with t0 = 1.0, interval 0.5
                                 // and startIndex 4, this is 3.0.
-                                double num14 = item.t0 + (startIndex * num9);
-                                while ((startIndex < num13) && (num10 < val) && !flag9)
+                                double sampleTime = item.t0 + (startIndex * sampleInterval);
+                                while ((startIndex < endIndex) && (writtenCount < maxCount) && !pastEndTime)
                                 {
-                                    bool flag10 = true;
+                                    bool inWindow = true;
                                     // In time mode samples before startTime are skipped, and the
                                     // first sample past endTime ends the loop, since later ones
                                     // are later still.
                                     if (item.rangeType == ExcelExportRangeType.Time)
                                     {
-                                        if (num14 < item.startTime)
+                                        if (sampleTime < item.startTime)
                                         {
-                                            flag10 = false;
+                                            inWindow = false;
                                         }
-                                        else if (num14 > item.endTime)
+                                        else if (sampleTime > item.endTime)
                                         {
-                                            flag10 = false;
-                                            flag9 = true;
+                                            inWindow = false;
+                                            pastEndTime = true;
                                         }
                                     }
-                                    // num10 counts written cells only, so output always starts in
-                                    // the first cell of each range even when samples are skipped.
-                                    if (flag10)
+                                    // writtenCount counts written cells only, so output always starts
+                                    // in the first cell of each range even when samples are skipped.
+                                    if (inWindow)
                                     {
-                                        if ((num10 < num7) && (range3 != null))
+                                        if ((writtenCount < xValueCount) && (xValueRange != null))
                                         {
-                                            if (flag8)
+                                            if (isVerticalXValue)
                                             {
-                                                range3.Cells[(num10 + 1), 1] = num14;
+                                                xValueRange.Cells[(writtenCount + 1), 1] = sampleTime;
                                             }
                                             else
                                             {
-                                                range3.Cells[1, (num10 + 1)] = num14;
+                                                xValueRange.Cells[1, (writtenCount + 1)] = sampleTime;
                                             }
                                         }
-                                        if ((num10 < num8) && (range4 != null))
+                                        if ((writtenCount < valueCount) && (valueRange != null))
                                         {
-                                            if (flag7)
+                                            if (isVerticalValue)
                                             {
-                                                range4.Cells[(num10 + 1), 1] = numArray2[startIndex];
+                                                valueRange.Cells[(writtenCount + 1), 1] = samples[startIndex];
                                             }
                                             else
                                             {
-                                                range4.Cells[1, (num10 + 1)] = numArray2[startIndex];
+                                                valueRange.Cells[1, (writtenCount + 1)] = samples[startIndex];
                                             }
                                         }
-                                        num10++;
+                                        writtenCount++;
                                     }
-                                    num14 += num9;
+                                    sampleTime += sampleInterval;
                                     startIndex++;
                                 }
                             }
@@ -426,22 +426,22 @@ namespace NationalInstruments.SignalExpress.Plugins
                             {
                                 // The chart spans exactly the number of samples written, which can
                                 // be less than the waveform length.
-                                CreateChart(excelApp, workBook, item, num10);
+                                CreateChart(excelApp, workBook, item, writtenCount);
                             }
                         }
                         else if (data is CopyPasteExcelData)
                         {
-                            Range range5 = excelApp.Range[data.CellAddressOrName, Type.Missing];
+                            Range range = excelApp.Range[data.CellAddressOrName, Type.Missing];
                             // Goes through the system clipboard so the application parses the text
                             // as a paste, replacing what the clipboard held.
                             Clipboard.SetText(data.DataString);
-                            range5.Worksheet.Paste(range5, Type.Missing);
+                            range.Worksheet.Paste(range, Type.Missing);
                         }
                         else
                         {
                             // Plain values go into the top-left cell of the address or name only.
-                            Range range6 = excelApp.Range[data.CellAddressOrName, Type.Missing];
-                            range6.Cells[1, 1] = data.DataString;
+                            Range range = excelApp.Range[data.CellAddressOrName, Type.Missing];
+                            range.Cells[1, 1] = data.DataString;
                         }
                     }
                 }
@@ -458,8 +458,8 @@ namespace NationalInstruments.SignalExpress.Plugins
         /// </summary>
         private static void CreateChart(Application excelApp, _Workbook workBook, SignalExcelData data, int cellIndex)
         {
-            int num = cellIndex + 8;
-            string spreadsheetRangeText = data.sheetPrefix + "B9:B" + num;
+            int lastRow = cellIndex + 8;
+            string spreadsheetRangeText = data.sheetPrefix + "B9:B" + lastRow;
             Range source = excelApp.Range[spreadsheetRangeText, Type.Missing];
             if (data.chartType == ExcelChartExportType.Sheet)
             {
