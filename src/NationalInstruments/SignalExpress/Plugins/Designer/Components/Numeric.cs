@@ -106,12 +106,12 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer.Components
         /// </summary>
         private void UpdateRange(double min, double max)
         {
-            double num;
-            double num2;
-            if (!this.m_UserSetRange && this.BoundParameters.GetMinMax(out num, out num2))
+            double boundMin;
+            double boundMax;
+            if (!this.m_UserSetRange && this.BoundParameters.GetMinMax(out boundMin, out boundMax))
             {
-                min = num;
-                max = num2;
+                min = boundMin;
+                max = boundMax;
             }
             base.Range = new Range(this.BoundParameters.CoerceMin(min), this.BoundParameters.CoerceMax(max));
         }
