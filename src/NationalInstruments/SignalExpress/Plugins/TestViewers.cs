@@ -117,8 +117,8 @@ namespace NationalInstruments.SignalExpress.Plugins
 			// without a check.
 			if (subType != null)
 			{
-				DataView1OrN xx = m_Viewer as DataView1OrN;
-                xx.ViewerType = subType;
+				DataView1OrN dataView = m_Viewer as DataView1OrN;
+                dataView.ViewerType = subType;
             }
             m_Viewer.Info.OwningView = OwningView.GetView(m_OwningViewID);
 
