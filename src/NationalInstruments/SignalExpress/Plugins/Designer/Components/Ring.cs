@@ -140,13 +140,13 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer.Components
 
             protected override void AddActionItems()
             {
-                base.AddMethodItem("EditBoundParameter", Properties.Resources.VERB_BoundParameter, CategoryDefault, base.GetPropertyDescription("BoundParameter"), false);
+                base.AddMethodItem("EditBoundParameter", Properties.Resources.VERB_BoundParameter, CategoryDefault, base.GetPropertyDescription(MemberNameBoundParameter), false);
             }
 
             public void EditBoundParameter()
             {
                 base.Items.Clear();
-                DesignUtility.LaunchEditor(base.Target, "BoundParameter");
+                DesignUtility.LaunchEditor(base.Target, MemberNameBoundParameter);
             }
         }
 

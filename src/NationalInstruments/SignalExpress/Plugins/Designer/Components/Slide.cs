@@ -249,27 +249,27 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer.Components
 
         protected override void AddActionItems()
         {
-            base.AddPropertyItem("Value", Properties.Resources.PROP_Value, CategoryDefault, Properties.Resources.DESC_Value);
-            base.AddPropertyItem("Minimum", Properties.Resources.PROP_Minimum, CategoryDefault, Properties.Resources.DESC_Minimum);
-            base.AddPropertyItem("Maximum", Properties.Resources.PROP_Maximum, CategoryDefault, Properties.Resources.DESC_Maximum);
-            base.AddMethodItem("EditBoundParameters", Properties.Resources.VERB_BoundParameters, CategoryDefault, base.GetPropertyDescription("BoundParameters"), false);
+            base.AddPropertyItem(MemberNameValue, Properties.Resources.PROP_Value, CategoryDefault, Properties.Resources.DESC_Value);
+            base.AddPropertyItem(MemberNameMinimum, Properties.Resources.PROP_Minimum, CategoryDefault, Properties.Resources.DESC_Minimum);
+            base.AddPropertyItem(MemberNameMaximum, Properties.Resources.PROP_Maximum, CategoryDefault, Properties.Resources.DESC_Maximum);
+            base.AddMethodItem("EditBoundParameters", Properties.Resources.VERB_BoundParameters, CategoryDefault, base.GetPropertyDescription(MemberNameBoundParameters), false);
         }
 
         public void EditBoundParameters()
         {
             base.Items.Clear();
-            DesignUtility.LaunchEditor(base.Target, "BoundParameters");
+            DesignUtility.LaunchEditor(base.Target, MemberNameBoundParameters);
         }
 
         public double Maximum
         {
             get
             {
-                return base.GetPropertyValue<double>("Maximum");
+                return base.GetPropertyValue<double>(MemberNameMaximum);
             }
             set
             {
-                base.SetPropertyValue("Maximum", value);
+                base.SetPropertyValue(MemberNameMaximum, value);
             }
         }
 
@@ -277,11 +277,11 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer.Components
         {
             get
             {
-                return base.GetPropertyValue<double>("Minimum");
+                return base.GetPropertyValue<double>(MemberNameMinimum);
             }
             set
             {
-                base.SetPropertyValue("Minimum", value);
+                base.SetPropertyValue(MemberNameMinimum, value);
             }
         }
 
@@ -289,11 +289,11 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer.Components
         {
             get
             {
-                return base.GetPropertyValue<double>("Value");
+                return base.GetPropertyValue<double>(MemberNameValue);
             }
             set
             {
-                base.SetPropertyValue("Value", value);
+                base.SetPropertyValue(MemberNameValue, value);
             }
         }
     }

@@ -143,25 +143,25 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer.Components
         protected override void AddActionItems()
         {
             // Uses DESC_Value2 rather than DESC_Value, because this Value is a Boolean.
-            base.AddPropertyItem("Value", Properties.Resources.PROP_Value, CategoryDefault, Properties.Resources.DESC_Value2);
-            base.AddMethodItem("EditBoundParameters", Properties.Resources.VERB_BoundParameters, CategoryDefault, base.GetPropertyDescription("BoundParameters"), false);
+            base.AddPropertyItem(MemberNameValue, Properties.Resources.PROP_Value, CategoryDefault, Properties.Resources.DESC_Value2);
+            base.AddMethodItem("EditBoundParameters", Properties.Resources.VERB_BoundParameters, CategoryDefault, base.GetPropertyDescription(MemberNameBoundParameters), false);
         }
 
         public void EditBoundParameters()
         {
             base.Items.Clear();
-            DesignUtility.LaunchEditor(base.Target, "BoundParameters");
+            DesignUtility.LaunchEditor(base.Target, MemberNameBoundParameters);
         }
 
         public bool Value
         {
             get
             {
-                return base.GetPropertyValue<bool>("Value");
+                return base.GetPropertyValue<bool>(MemberNameValue);
             }
             set
             {
-                base.SetPropertyValue("Value", value);
+                base.SetPropertyValue(MemberNameValue, value);
             }
         }
     }

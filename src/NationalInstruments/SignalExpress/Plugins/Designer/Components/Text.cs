@@ -151,18 +151,18 @@ namespace NationalInstruments.SignalExpress.Plugins.Designer.Components
 
         protected override void AddActionItems()
         {
-            base.AddPropertyItem("Text", Properties.Resources.PROP_Text, CategoryDefault, Properties.Resources.DESC_Text);
+            base.AddPropertyItem(MemberNameText, Properties.Resources.PROP_Text, CategoryDefault, Properties.Resources.DESC_Text);
         }
 
         public string Text
         {
             get
             {
-                return base.GetPropertyValue<string>("Text");
+                return base.GetPropertyValue<string>(MemberNameText);
             }
             set
             {
-                base.SetPropertyValue("Text", value);
+                base.SetPropertyValue(MemberNameText, value);
             }
         }
     }
