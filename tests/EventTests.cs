@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using NationalInstruments.SignalExpress.Plugins;
 using NationalInstruments.SignalExpress.Plugins.StandaloneTests;
@@ -45,16 +43,7 @@ namespace Plugins.Tests
                     Assert.True(all.IndexOf("Event yo") < all.IndexOf("Crazy Warning"));
                     Assert.Contains("Lost some data", all);
 
-                    CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-                    Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
-                    try
-                    {
-                        Priv.Click(form, "Test_Click");
-                    }
-                    finally
-                    {
-                        Thread.CurrentThread.CurrentCulture = culture;
-                    }
+                    Ui.InCulture("en-GB", delegate { Priv.Click(form, "Test_Click"); });
                     Assert.Equal(12, VisibleTitles(viewer).Count);
                     List<EventItem> twins = new List<EventItem>();
                     for (int i = 0; i < 2; i++)

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using NationalInstruments.SignalExpress.Plugins.ProjectAnalyzer;
 using NationalInstruments.SignalExpress.Plugins.StandaloneTests;
@@ -122,16 +120,10 @@ namespace Plugins.Tests
         {
             WithRules(delegate(TestRules form, AnalyzerDebugView view)
             {
-                CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-                try
+                Ui.InCulture("de-DE", delegate
                 {
                     Assert.Equal(new[] { "R" }, Evaluate(view.BlockData, new RulesReader(Ruleset("R", "arb.gain", "GREATER", "0.5")).Parse()));
-                }
-                finally
-                {
-                    Thread.CurrentThread.CurrentCulture = culture;
-                }
+                });
 
                 string unknown = Ruleset("R", "arb.gain", "GREATER", "-1").Replace("<VAR>arb.gain</VAR>", "<OPERATOR type=\"UNKNOWN\"><VAR>arb.gain</VAR></OPERATOR>");
                 Assert.Equal(new[] { "R" }, Evaluate(view.BlockData, new RulesReader(unknown).Parse()));

@@ -102,6 +102,23 @@ namespace Plugins.Tests
             }
             while (DateTime.Now < end);
         }
+
+        /// <summary>
+        /// Runs the action on the calling thread as on a machine of the named culture.
+        /// </summary>
+        public static void InCulture(string name, Action action)
+        {
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(name);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
     }
 
     /// <summary>
