@@ -137,10 +137,11 @@ namespace NationalInstruments.SignalExpress.Plugins
         }
 
         /// <summary>
-        /// Kept open across calls so IsCellRangeValid can resolve addresses against an active
-        /// workbook without adding one each time.
+        /// Kept open across calls, with the application that holds it, so IsCellRangeValid can
+        /// resolve addresses against an active workbook without adding one each time.
         /// </summary>
         private static _Workbook testWorkbook { get; set; }
+        private static Application testExcelApp { get; set; }
 
         /// <summary>
         /// Returns 0 when no spreadsheet application can be started. Major version 12 and later
@@ -172,12 +173,12 @@ namespace NationalInstruments.SignalExpress.Plugins
             bool valid = true;
             try
             {
-                Application excelApp = GetExcelApp();
                 if (testWorkbook == null)
                 {
-                    testWorkbook = excelApp.Workbooks.Add(Type.Missing);
+                    testExcelApp = GetExcelApp();
+                    testWorkbook = testExcelApp.Workbooks.Add(Type.Missing);
                 }
-                Range cellRange = excelApp.Range[range, Type.Missing];
+                Range cellRange = testExcelApp.Range[range, Type.Missing];
             }
             catch
             {
